@@ -288,6 +288,20 @@ namespace solveNor
             String sRetorno = "";
             sErro = "";
 
+            dynamic obj = fobjAutenticarUsuario(sUsuario, sSenha, sExternalBaseURL);
+            // If the response has no Token or Error member, the dynamic lookup yields null,
+            // and that null is what gets returned or stored in sErro.
+            sRetorno = obj.Token;
+            sErro = obj.Error;
+            return sRetorno;
+        }
+
+        /// <summary>
+        /// Posts the credentials and returns the whole answer (Token, Error and Usuario) as
+        /// dynamic JSON.
+        /// </summary>
+        public static dynamic fobjAutenticarUsuario(string sUsuario, string sSenha, string sExternalBaseURL)
+        {
             var usuario = new
             {
                 ComputadorMd5 = sUsuario,
@@ -302,13 +316,8 @@ namespace solveNor
                 // UploadString throws WebException on network or HTTP errors; nothing here catches
                 // it, so the exception reaches the caller.
                 var json = webClient.UploadString(sExternalBaseURL + "Api/Helper/AutenticarUsuario", jsonString);
-                dynamic obj = JsonConvert.DeserializeObject(json);
-                // If the response has no Token or Error member, the dynamic lookup yields null,
-                // and that null is what gets returned or stored in sErro.
-                sRetorno = obj.Token;
-                sErro = obj.Error;
+                return JsonConvert.DeserializeObject(json);
             }
-            return sRetorno;
         }
     }
 }
