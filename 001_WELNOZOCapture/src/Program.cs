@@ -43,7 +43,7 @@ namespace _WELNOZO_Capture
                         {
                             // Copy never overwrites; an existing name or a missing folder throws,
                             // and only that file is skipped.
-                            File.Copy(name, @"C:\WELNOZO\Desktop\WELNOZO-HotFolder\" + filename);
+                            File.Copy(name, global.gsDirHotFolder + filename);
                         }
                         catch (Exception ex)
                         {

@@ -6,41 +6,20 @@ using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Atalasoft.Annotate.Layout;
-using Atalasoft.Annotate.Triggers;
-using Atalasoft.Core;
 using Atalasoft.Imaging;
 using Atalasoft.Imaging.Codec;
 using Atalasoft.Imaging.Codec.Pdf;
 using Tesseract;
 using solveNor;
+using JsonObjects = solveNor.JsonObjects;
 using Atalasoft.Imaging.ImageProcessing.Document;
-using _WELNOZO_Capture.MetadataProc;
-using Atalasoft.Annotate;
 using Atalasoft.PdfDoc;
-using Atalasoft.Imaging.ImageProcessing.Layout;
-using Atalasoft.Imaging.ImageProcessing.Color;
 using Atalasoft.Imaging.ImageProcessing.Transforms;
 
 namespace _WELNOZO_Capture
 {
     public partial class frmDigitalizacao : Form
     {
-        private Atalasoft.Annotate.UI.DocumentAnnotationViewer imgView;
-        private Panel pnIndices;
-        private Button btnGravarEnviar;
-        private ListView lvArquivos;
-        private Label lblQtdArquivos;
-        internal ContextMenuStrip mnuViewerIndices;
-        private Panel pnIndicesProcessos;
-        private TabControl tbIndexacao;
-        private TabPage tbDocumentos;
-
-        private string gsNomeControleIndiceAtual;
-        private string gsNomeArquivoAtual;
-
-        clIndices gIndices = new clIndices();
-
         /// <summary>
         /// Rebuilds the index fields of the given document type inside objPainel. Fields are
         /// stacked top to bottom, and each one gets a red " *" label if it is mandatory. Every
@@ -226,9 +205,10 @@ namespace _WELNOZO_Capture
                         cl.DropDownStyle = ComboBoxStyle.DropDownList;
                         cl.Enter += new EventHandler(txt_Enter);
                         cl.Leave += new EventHandler(txt_Leave);
-                        cl.SelectedIndexChanged += new EventHandler(Txt_TextChanged);
-
+                        // Attached after the combo joins the panel: binding it there selects its
+                        // first item, and the later fields do not exist yet.
                         objPainel.Controls.Add(cl);
+                        cl.SelectedIndexChanged += new EventHandler(Txt_TextChanged);
                         break;
                     case "M":       //Memo
                         TextBox ctrlTm = new TextBox();
@@ -605,7 +585,7 @@ namespace _WELNOZO_Capture
                 painel = this.pnIndices;
             }            
 
-            if (fbValidaIndices(filaIndexacao, out bf, out sIndices, painel))
+            if (fbValidaIndices(filaIndexacao, ref bf, ref sIndices, painel))
             {
                 PdfEncoder coder = new PdfEncoder();
                 try
@@ -622,7 +602,7 @@ namespace _WELNOZO_Capture
                     imgView.Save(filePdf, coder);
                     byte[] HashCode = new byte[0];
                     string resultado = "";
-                    if (util.fbLeArquivoByte(filePdf, out HashCode, out resultado))
+                    if (util.fbLeArquivoByte(filePdf, ref HashCode, ref resultado))
                     {
                         string base64String = Convert.ToBase64String(HashCode);
 
@@ -630,7 +610,7 @@ namespace _WELNOZO_Capture
                         // here with the quoted base64 of the PDF.
                         sIndices = sIndices.Replace("byte[]", "\"" + base64String + "\"");
 
-                        if (util.fbGravaArquivoString(global.gsFilaEnvio + fileName + ".ind", sIndices, out resultado))
+                        if (util.fbGravaArquivoString(global.gsFilaEnvio + fileName + ".ind", sIndices, ref resultado))
                         {
                             imgView.Clear();
                             File.Delete(global.gsDirArquivos + gsNomeArquivoAtual);

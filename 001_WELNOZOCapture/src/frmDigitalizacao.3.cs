@@ -1,4 +1,3 @@
-using Atalasoft.Annotate;
 using Atalasoft.Annotate.UI;
 using Atalasoft.Imaging;
 using Atalasoft.Imaging.Codec;
@@ -10,7 +9,7 @@ using Atalasoft.PdfDoc;
 using Atalasoft.Twain;
 using Newtonsoft.Json;
 using solveNor;
-using solveNor.util;
+using static solveNor.util;
 using AForge.Video;
 using AForge.Video.DirectShow;
 using System;
@@ -514,7 +513,7 @@ namespace _WELNOZO_Capture
         }
 
         private void imgView_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e) {
-            if (gModoSelecao == ModoSelecao.Area) {
+            if (gModoSelecao == ModoSelecao.Sel) {
                 if (imgView.ImageControl.Selection != null) {
                     // Errors such as a missing image or a zero resolution while dragging are
                     // ignored, so the label simply keeps its old text.
@@ -545,7 +544,7 @@ namespace _WELNOZO_Capture
         /// movement.
         /// </summary>
         private void imgView_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e) {
-            if (gModoSelecao == ModoSelecao.Area)
+            if (gModoSelecao == ModoSelecao.Sel)
             {
                 if (imgView.ImageControl.Selection != null)
                 {
@@ -671,7 +670,7 @@ namespace _WELNOZO_Capture
                                 device.DuplexEnabled = false;
                             }
 
-                            if (ModoDigitalizacao == ModoDigitalizacao.Pagina) {
+                            if (ModoDigitalizacao == ModoDigitalizacao.UmaPagina) {
                                 // In single-page mode a duplex sheet yields two images, front and
                                 // back, so two transfers are asked for. -1 means the feeder is
                                 // scanned until it is empty.
@@ -792,11 +791,11 @@ namespace _WELNOZO_Capture
                 // The "uma"/"todas" setting chooses single-page or whole-feeder mode. Any other
                 // value means the scanner was never set up.
                 if (Properties.Settings.Default.myPaginas.ToLower() == "uma") {
-                    prScan(solveNor.util.ModoDigitalizacao.Pagina);
+                    prScan(solveNor.util.ModoDigitalizacao.UmaPagina);
                 } 
                 else if (Properties.Settings.Default.myPaginas.ToLower() == "todas") 
                 {
-                    prScan(solveNor.util.ModoDigitalizacao.Todas);
+                    prScan(solveNor.util.ModoDigitalizacao.TodasPaginas);
                 } 
                 else 
                 {

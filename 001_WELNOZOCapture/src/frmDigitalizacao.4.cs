@@ -221,7 +221,7 @@ namespace _WELNOZO_Capture
                 {
                     // With all pages checked, the crop goes through prProcessaMultiplas. The
                     // selection is required here but is not cleared afterwards.
-                    prProcessaMultiplas(solveNor.util.Comando.recortarImagem, 0, BinarizeMethod.ThresholdPercent);
+                    prProcessaMultiplas(solveNor.util.Comando.RecortarManual, 0, BinarizeMethod.ThresholdPercent);
                 }
                 this.Cursor = System.Windows.Forms.Cursors.Default;
             }
@@ -242,7 +242,7 @@ namespace _WELNOZO_Capture
                 }
                 else
                 {
-                    prProcessaMultiplas(solveNor.util.Comando.rotacionarImagem, 90, BinarizeMethod.ThresholdPercent);
+                    prProcessaMultiplas(solveNor.util.Comando.Rotacionar, 90, BinarizeMethod.ThresholdPercent);
                 }
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -281,7 +281,7 @@ namespace _WELNOZO_Capture
                 }
                 else
                 {
-                    prProcessaMultiplas(solveNor.util.Comando.converterCinza, 0, BinarizeMethod.ThresholdPercent);
+                    prProcessaMultiplas(solveNor.util.Comando.ConverterGray, 0, BinarizeMethod.ThresholdPercent);
                 }
             }
         }
@@ -289,7 +289,7 @@ namespace _WELNOZO_Capture
         private void btnConverterPB_Click(object sender, EventArgs e)
         {
             // This button always binarizes with Otsu.
-            prConvertePB(solveNor.util.TipoConversaoPB.OtsuThreshold);
+            prConvertePB(solveNor.util.TipoConversaoPB.ModoGlobal);
         }
 
         /// <summary>
@@ -312,19 +312,19 @@ namespace _WELNOZO_Capture
                         // block restores the cursor.
                         if (bcmd.IsPixelFormatSupported(imgView.ImageControl.Image.PixelFormat))
                         {
-                            if (tipoConversao == solveNor.util.TipoConversaoPB.PercentualThreshold)
+                            if (tipoConversao == solveNor.util.TipoConversaoPB.Simples)
                             {
                                 bcmd.BinarizationMethod = BinarizeMethod.ThresholdPercent;                               
                             }
-                            else if(tipoConversao == solveNor.util.TipoConversaoPB.KapurThreshold)
+                            else if(tipoConversao == solveNor.util.TipoConversaoPB.Dinamico)
                             {
                                 bcmd.BinarizationMethod = BinarizeMethod.KapurThreshold;
                             }
-                            else if (tipoConversao == solveNor.util.TipoConversaoPB.OtsuThreshold)
+                            else if (tipoConversao == solveNor.util.TipoConversaoPB.ModoGlobal)
                             {
                                 bcmd.BinarizationMethod = BinarizeMethod.OtsuThreshold;
                             }
-                            else if (tipoConversao == solveNor.util.TipoConversaoPB.AdaptiveThreshold)
+                            else if (tipoConversao == solveNor.util.TipoConversaoPB.Adaptativo)
                             {
                                 bcmd.BinarizationMethod = BinarizeMethod.AdaptiveThreshold;
                             }
@@ -352,24 +352,24 @@ namespace _WELNOZO_Capture
                     // BinarizeCommand default. The two paths agree only for the four listed types.
                     BinarizeMethod metodo = BinarizeMethod.AdaptiveThreshold;
 
-                    if (tipoConversao == solveNor.util.TipoConversaoPB.PercentualThreshold)
+                    if (tipoConversao == solveNor.util.TipoConversaoPB.Simples)
                     {
                         metodo = BinarizeMethod.ThresholdPercent;
                     }
-                    else if (tipoConversao == solveNor.util.TipoConversaoPB.KapurThreshold)
+                    else if (tipoConversao == solveNor.util.TipoConversaoPB.Dinamico)
                     {
                         metodo = BinarizeMethod.KapurThreshold;
                     }
-                    else if (tipoConversao == solveNor.util.TipoConversaoPB.OtsuThreshold)
+                    else if (tipoConversao == solveNor.util.TipoConversaoPB.ModoGlobal)
                     {
                         metodo = BinarizeMethod.OtsuThreshold;
                     }
-                    else if (tipoConversao == solveNor.util.TipoConversaoPB.AdaptiveThreshold)
+                    else if (tipoConversao == solveNor.util.TipoConversaoPB.Adaptativo)
                     {
                         metodo = BinarizeMethod.AdaptiveThreshold;
                     }
 
-                    prProcessaMultiplas(solveNor.util.Comando.converterPB, 0, metodo);
+                    prProcessaMultiplas(solveNor.util.Comando.ConverterPB, 0, metodo);
                 }
             }
         }
@@ -393,7 +393,7 @@ namespace _WELNOZO_Capture
                 }
                 else
                 {
-                    prProcessaMultiplas(solveNor.util.Comando.removerRuidos, 0, BinarizeMethod.ThresholdPercent);
+                    prProcessaMultiplas(solveNor.util.Comando.RemocaoRuidos, 0, BinarizeMethod.ThresholdPercent);
                 }
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -423,7 +423,7 @@ namespace _WELNOZO_Capture
                 
                 }else
                 {
-                    prProcessaMultiplas(solveNor.util.Comando.alinharImagem, 0, BinarizeMethod.ThresholdPercent);
+                    prProcessaMultiplas(solveNor.util.Comando.Endireitar, 0, BinarizeMethod.ThresholdPercent);
                 }
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -451,7 +451,7 @@ namespace _WELNOZO_Capture
                 }
                 else
                 {
-                    prProcessaMultiplas(solveNor.util.Comando.clarearTexto, 0, BinarizeMethod.ThresholdPercent);
+                    prProcessaMultiplas(solveNor.util.Comando.ClarearTexto, 0, BinarizeMethod.ThresholdPercent);
                 }
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -477,7 +477,7 @@ namespace _WELNOZO_Capture
                 }
                 else
                 {
-                    prProcessaMultiplas(solveNor.util.Comando.escurecerTexto, 0, BinarizeMethod.ThresholdPercent);
+                    prProcessaMultiplas(solveNor.util.Comando.EscurecerTexto, 0, BinarizeMethod.ThresholdPercent);
                 }
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -503,7 +503,7 @@ namespace _WELNOZO_Capture
                 }
                 else
                 {
-                    prProcessaMultiplas(solveNor.util.Comando.apagarMargemBranca, 0, BinarizeMethod.ThresholdPercent);
+                    prProcessaMultiplas(solveNor.util.Comando.RemocaoMargensBrancas, 0, BinarizeMethod.ThresholdPercent);
                 }
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -530,7 +530,7 @@ namespace _WELNOZO_Capture
                 }
                 else
                 {
-                    prProcessaMultiplas(solveNor.util.Comando.apagarBordasPretas, 0, BinarizeMethod.ThresholdPercent);
+                    prProcessaMultiplas(solveNor.util.Comando.RemoverBordasPretas, 0, BinarizeMethod.ThresholdPercent);
                 }
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -558,7 +558,7 @@ namespace _WELNOZO_Capture
                 }
                 else
                 {
-                    prProcessaMultiplas(solveNor.util.Comando.removerFuros, 0, BinarizeMethod.ThresholdPercent);
+                    prProcessaMultiplas(solveNor.util.Comando.RemocaoFuros, 0, BinarizeMethod.ThresholdPercent);
                 }
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -583,7 +583,7 @@ namespace _WELNOZO_Capture
                 }
                 else
                 {
-                    prProcessaMultiplas(solveNor.util.Comando.correcaoContraste, 0, BinarizeMethod.ThresholdPercent);
+                    prProcessaMultiplas(solveNor.util.Comando.CorrecaoContraste, 0, BinarizeMethod.ThresholdPercent);
                 }
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -608,7 +608,7 @@ namespace _WELNOZO_Capture
                 }
                 else
                 {
-                    prProcessaMultiplas(solveNor.util.Comando.correcaoCores, 0, BinarizeMethod.ThresholdPercent);
+                    prProcessaMultiplas(solveNor.util.Comando.CorrecaoCores, 0, BinarizeMethod.ThresholdPercent);
                 }
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -633,7 +633,7 @@ namespace _WELNOZO_Capture
                 }
                 else
                 {
-                    prProcessaMultiplas(solveNor.util.Comando.correcaoNiveis, 0, BinarizeMethod.ThresholdPercent);
+                    prProcessaMultiplas(solveNor.util.Comando.CorrecaoNiveis, 0, BinarizeMethod.ThresholdPercent);
                 }
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;
@@ -663,7 +663,7 @@ namespace _WELNOZO_Capture
                 }
                 else
                 {
-                    prProcessaMultiplas(solveNor.util.Comando.removerLinhasHorizontais, 0, BinarizeMethod.ThresholdPercent);
+                    prProcessaMultiplas(solveNor.util.Comando.RemocaoLinhasHorizontais, 0, BinarizeMethod.ThresholdPercent);
                 }
             }
             this.Cursor = System.Windows.Forms.Cursors.Default;

@@ -1,5 +1,4 @@
-using solveNor.dal;
-using solveNor.util;
+using static solveNor.util;
 using System;
 using System.Windows.Forms;
 
@@ -36,7 +35,7 @@ namespace _WELNOZO_Capture
                 }
                 else
                 {
-                    prProcessaMultiplas(Comando.RemoveLinhasVerticais);
+                    prProcessaMultiplas(Comando.RemocaoLinhasVerticais);
                 }
             }
             Cursor = Cursors.Default;
@@ -105,7 +104,7 @@ namespace _WELNOZO_Capture
         /// Applies one command to every page by saving all pages to a temporary TIFF, clearing the
         /// viewer and adding each page back from that file. Because the viewer is rebuilt, earlier
         /// undo steps no longer cover these pages, which is why the operator must confirm first.
-        /// iAngulo is used only by Rotaciona, binMethod only by ParaPretoBranco.
+        /// iAngulo is used only by Rotacionar, binMethod only by ConverterPB.
         /// </summary>
         private void prProcessaMultiplas(Comando Comando, System.Int32 iAngulo = 0, Atalasoft.Imaging.ImageProcessing.Document.BinarizeMethod binMethod = Atalasoft.Imaging.ImageProcessing.Document.BinarizeMethod.Estimate)
         {
@@ -153,7 +152,7 @@ namespace _WELNOZO_Capture
                         // can also run here while the viewer is being rebuilt.
                         Application.DoEvents();
                         pgImage = iis.AcquireNext();
-                        if (Comando == Comando.ParaPretoBranco)
+                        if (Comando == Comando.ConverterPB)
                         {
                             Atalasoft.Imaging.ImageProcessing.Document.BinarizeCommand binPage;
                             binPage = new Atalasoft.Imaging.ImageProcessing.Document.BinarizeCommand();
@@ -171,7 +170,7 @@ namespace _WELNOZO_Capture
                                 imgView.Add(binPage.Apply(pgImage).Image, "", "");
                             }
                         }
-                        else if (Comando == Comando.TonsCinza8bits)
+                        else if (Comando == Comando.ConverterGray)
                         {
                             Atalasoft.Imaging.ImageProcessing.ChangePixelFormatCommand oCp;
                             oCp = new Atalasoft.Imaging.ImageProcessing.ChangePixelFormatCommand();
@@ -188,7 +187,7 @@ namespace _WELNOZO_Capture
                                 imgView.Add(oCp.Apply(pgImage).Image, "", "");
                             }
                         }
-                        else if (Comando == Comando.DeskewAuto)
+                        else if (Comando == Comando.Endireitar)
                         {
                             Atalasoft.Imaging.ImageProcessing.Document.AutoDeskewCommand deSkew = new Atalasoft.Imaging.ImageProcessing.Document.AutoDeskewCommand();
                             if (!deSkew.IsPixelFormatSupported(pgImage.PixelFormat))
@@ -204,7 +203,7 @@ namespace _WELNOZO_Capture
                                 imgView.Add(deSkew.Apply(pgImage).Image, "", "");
                             }
                         }
-                        else if (Comando == Comando.Rotaciona)
+                        else if (Comando == Comando.Rotacionar)
                         {
                             Atalasoft.Imaging.ImageProcessing.Transforms.RotateCommand rtCommand = new Atalasoft.Imaging.ImageProcessing.Transforms.RotateCommand();
 
@@ -218,7 +217,7 @@ namespace _WELNOZO_Capture
                             }
                             imgView.Add(rtCommand.Apply(pgImage).Image, "", "");
                         }
-                        else if (Comando == Comando.Cropar)
+                        else if (Comando == Comando.RecortarManual)
                         {
                             // Crops only pages whose size reaches the selection's right and bottom
                             // edges. For example, a selection at X 100, width 500 needs a page at
@@ -236,7 +235,7 @@ namespace _WELNOZO_Capture
                                 imgView.Add(pgImage, "", "");
                             }
                         }
-                        else if (Comando == Comando.RemoverPerfuracao)
+                        else if (Comando == Comando.RemocaoFuros)
                         {
                             Atalasoft.Imaging.ImageProcessing.Document.HolePunchRemovalCommand rmFurCommand = new Atalasoft.Imaging.ImageProcessing.Document.HolePunchRemovalCommand();
 
@@ -251,7 +250,7 @@ namespace _WELNOZO_Capture
                                 imgView.Add(rmFurCommand.Apply(pgImage).Image, "", "");
                             }
                         }
-                        else if (Comando == Comando.RemoveLinhasHorizontais)
+                        else if (Comando == Comando.RemocaoLinhasHorizontais)
                         {
                             Atalasoft.Imaging.ImageProcessing.Document.LineRemovalCommand rmLineHorizontal = new Atalasoft.Imaging.ImageProcessing.Document.LineRemovalCommand();
                             if (!rmLineHorizontal.IsPixelFormatSupported(pgImage.PixelFormat))
@@ -266,7 +265,7 @@ namespace _WELNOZO_Capture
                                 imgView.Add(rmLineHorizontal.Apply(pgImage).Image, "", "");
                             }
                         }
-                        else if (Comando == Comando.RemoveLinhasVerticais)
+                        else if (Comando == Comando.RemocaoLinhasVerticais)
                         {
                             Atalasoft.Imaging.ImageProcessing.Document.LineRemovalCommand rmLineVertical = new Atalasoft.Imaging.ImageProcessing.Document.LineRemovalCommand();
                             if (!rmLineVertical.IsPixelFormatSupported(pgImage.PixelFormat))
@@ -281,7 +280,7 @@ namespace _WELNOZO_Capture
                                 imgView.Add(rmLineVertical.Apply(pgImage).Image, "", "");
                             }
                         }
-                        else if (Comando == Comando.RemoverMargem)
+                        else if (Comando == Comando.RemocaoMargensBrancas)
                         {
                             Atalasoft.Imaging.ImageProcessing.Document.MarginCropCommand rmMargin = new Atalasoft.Imaging.ImageProcessing.Document.MarginCropCommand();
                             if (!rmMargin.IsPixelFormatSupported(pgImage.PixelFormat))
@@ -294,7 +293,7 @@ namespace _WELNOZO_Capture
                                 imgView.Add(rmMargin.Apply(pgImage).Image, "", "");
                             }
                         }
-                        else if (Comando == Comando.Despeckle3x3 | Comando == Comando.Despeckle5x5)
+                        else if (Comando == Comando.RemocaoRuidos | Comando == Comando.RemocaoRuidosDoc)
                         {
                             Atalasoft.Imaging.ImageProcessing.Document.DocumentDespeckleCommand despeckleCommand = new Atalasoft.Imaging.ImageProcessing.Document.DocumentDespeckleCommand();
                             if (!despeckleCommand.IsPixelFormatSupported(pgImage.PixelFormat))
@@ -306,7 +305,7 @@ namespace _WELNOZO_Capture
                                 imgView.Add(despeckleCommand.Apply(pgImage).Image, "", "");
                             }
                         }
-                        else if (Comando == Comando.RemoveBordas)
+                        else if (Comando == Comando.RemoverBordasPretas)
                         {
                             Atalasoft.Imaging.ImageProcessing.Document.AdvancedBorderRemovalCommand rmBordersCommand = new Atalasoft.Imaging.ImageProcessing.Document.AdvancedBorderRemovalCommand();
                             if (!rmBordersCommand.IsPixelFormatSupported(pgImage.PixelFormat))
@@ -319,7 +318,7 @@ namespace _WELNOZO_Capture
                                 imgView.Add(rmBordersCommand.Apply(pgImage).Image, "", "");
                             }
                         }
-                        else if (Comando == Comando.Dilatar)
+                        else if (Comando == Comando.ClarearTexto)
                         {
                             Atalasoft.Imaging.ImageProcessing.Document.MorphoDocumentCommand dilateCommand = new Atalasoft.Imaging.ImageProcessing.Document.MorphoDocumentCommand();
                             if (!dilateCommand.IsPixelFormatSupported(pgImage.PixelFormat))
@@ -332,7 +331,7 @@ namespace _WELNOZO_Capture
                                 imgView.Add(dilateCommand.Apply(pgImage).Image, "", "");
                             }
                         }
-                        else if (Comando == Comando.Erosao)
+                        else if (Comando == Comando.EscurecerTexto)
                         {
                             Atalasoft.Imaging.ImageProcessing.Document.MorphoDocumentCommand erodeCommand = new Atalasoft.Imaging.ImageProcessing.Document.MorphoDocumentCommand();
                             if (!erodeCommand.IsPixelFormatSupported(pgImage.PixelFormat))
@@ -345,7 +344,7 @@ namespace _WELNOZO_Capture
                                 imgView.Add(erodeCommand.Apply(pgImage).Image, "", "");
                             }
                         }
-                        else if (Comando == Comando.AutoContraste)
+                        else if (Comando == Comando.CorrecaoContraste)
                         {
                             Atalasoft.Imaging.ImageProcessing.Effects.AutoContrastCommand autoCommand = new Atalasoft.Imaging.ImageProcessing.Effects.AutoContrastCommand();
                             if (!autoCommand.IsPixelFormatSupported(pgImage.PixelFormat))
@@ -357,7 +356,7 @@ namespace _WELNOZO_Capture
                                 imgView.Add(autoCommand.Apply(pgImage).Image, "", "");
                             }
                         }
-                        else if (Comando == Comando.AcertaCores)
+                        else if (Comando == Comando.CorrecaoCores)
                         {
                             Atalasoft.Imaging.ImageProcessing.Effects.AutoColorCommand cCommand = new Atalasoft.Imaging.ImageProcessing.Effects.AutoColorCommand();
                             if (!cCommand.IsPixelFormatSupported(pgImage.PixelFormat))
@@ -369,7 +368,7 @@ namespace _WELNOZO_Capture
                                 imgView.Add(cCommand.Apply(pgImage).Image, "", "");
                             }
                         }
-                        else if (Comando == Comando.Seleciona)
+                        else if (Comando == Comando.CorrecaoNiveis)
                         {
                             Atalasoft.Imaging.ImageProcessing.Effects.AutoLevelsCommand autoCommand = new Atalasoft.Imaging.ImageProcessing.Effects.AutoLevelsCommand();
                             if (!autoCommand.IsPixelFormatSupported(pgImage.PixelFormat))

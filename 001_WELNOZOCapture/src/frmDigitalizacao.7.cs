@@ -9,7 +9,6 @@ using solveNor;
 using Atalasoft.Imaging;
 using Atalasoft.Imaging.Codec;
 using Atalasoft.Imaging.WinControls;
-using Atalasoft.Annotate.Layout;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
 using Atalasoft.Annotate.UI;

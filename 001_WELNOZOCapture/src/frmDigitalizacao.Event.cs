@@ -1,7 +1,4 @@
-using solveNor.Capture.Log;
-using solveNor.entidade;
-using solveNor.util;
-using solveNor.wsdigitalizacao;
+using static solveNor.util;
 using Newtonsoft.Json;
 using System;
 using System.Data;
@@ -9,19 +6,13 @@ using System.Data.Sql;
 using System.Net;
 using System.Text;
 using System.Windows.Forms;
-using Atalasoft.Annotate;
 using Atalasoft.Annotate.UI;
-using Atalasoft.Drawing;
 using Atalasoft.Imaging;
 using Atalasoft.Imaging.Codec;
-using Atalasoft.Imaging.Drawing;
 using Atalasoft.Imaging.ImageProcessing;
-using Atalasoft.Imaging.ImageProcessing.Channel;
 using Atalasoft.Imaging.ImageProcessing.Document;
-using Atalasoft.Imaging.ImageProcessing.Keystone;
 using Atalasoft.Imaging.ImageProcessing.Transforms;
 using Atalasoft.Imaging.WinControls;
-using Atalasoft.DotTwain;
 using Atalasoft.PdfDoc;
 
 namespace _WELNOZO_Capture
@@ -60,9 +51,7 @@ namespace _WELNOZO_Capture
                 dtProcessos.Columns.Add("DscTipoProcesso", typeof(string));
                 dtProcessos.Columns.Add("DscIndexadores", typeof(string));
                 dtProcessos.Columns.Add("CodEstabelecimento", typeof(long));
-                // NomeEstabelecimento is typed long here, so any value that cannot be converted to
-                // long makes Rows.Add throw.
-                dtProcessos.Columns.Add("NomeEstabelecimento", typeof(long));
+                dtProcessos.Columns.Add("NomeEstabelecimento", typeof(string));
                 dtProcessos.Columns.Add("CodSituacao", typeof(string));
                 dtProcessos.Columns.Add("NumFase", typeof(int));
                 dtProcessos.Columns.Add("QtdDocumentos", typeof(int));
@@ -117,7 +106,7 @@ namespace _WELNOZO_Capture
         /// </summary>
         private void btnSelecao_Click(System.Object sender, System.EventArgs e)
         {
-            gModoSelecao = ModoSelecao.Selecao;
+            gModoSelecao = ModoSelecao.Sel;
             GetViewer(imgView).Cursor = Cursors.Cross;
             imgView.ImageControl.Cursor = Cursors.Cross;
             imgView.ImageControl.MouseTool = MouseToolType.Selection;

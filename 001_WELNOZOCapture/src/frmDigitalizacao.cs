@@ -1,23 +1,15 @@
-using Atalasoft.Annotate;
 using Atalasoft.Annotate.UI;
-using Atalasoft.Drawing;
-using Atalasoft.Drawing.Imaging.Processing;
 using Atalasoft.Imaging;
 using Atalasoft.Imaging.Codec;
 using Atalasoft.Imaging.Codec.Pdf;
 using Atalasoft.Imaging.ImageProcessing;
-using Atalasoft.Imaging.ImageProcessing.Color;
 using Atalasoft.Imaging.ImageProcessing.Document;
 using Atalasoft.Imaging.ImageProcessing.Effects;
-using Atalasoft.Imaging.ImageProcessing.Transform;
 using Atalasoft.Imaging.WinControls;
 using Atalasoft.PdfDoc;
-using Atalasoft.PdfDoc.Filters;
 using Atalasoft.Twain;
 using solveNor;
-using solveNor.compatibilidade;
-using solveNor.gerencial;
-using solveNor.util;
+using static solveNor.util;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -48,7 +40,7 @@ namespace _WELNOZO_Capture
 
         string gsNomeArquivoAtual = "";
 
-        ModoSelecao gModoSelecao = ModoSelecao.Recortar;
+        ModoSelecao gModoSelecao = ModoSelecao.Pan;
         clIndices gIndices = new clIndices();
 
         BackgroundWorker bwEnviaDocs;
@@ -288,6 +280,7 @@ namespace _WELNOZO_Capture
             }
 
             trvArvoreOrganizacional.Nodes.Clear();
+            _contEstebelecimento = 0;
             trvArvoreOrganizacional.BeginUpdate();
 
             // With no items, the user is warned and loading stops, leaving the tree empty.

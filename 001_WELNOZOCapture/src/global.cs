@@ -9,13 +9,13 @@ namespace _WELNOZO_Capture
     /// </summary>
     static class @global
     {
-        public static object gobjLogin;
+        public static dynamic gobjLogin;
 
         public static solveNor.cRetArvoreDocumental garvoreDocumental { get; set; }
         public static solveNor.cRetArvoreOrganizacional garvoreOrganizacional { get; set; }
         public static solveNor.cRetArvoreProcessos garvoreProcessos { get; set; }
         public static string gsDirUsuarioLogado { get; set; }
-        public static string gsDirHotFolder { get; set; }
+        public static string gsDirHotFolder { get; set; } = System.IO.Path.Combine(Properties.Settings.Default.DirWelnozo, "WELNOZO-HotFolder") + System.IO.Path.DirectorySeparatorChar;
         public static string gsUsuario { get; set; }
         public static string gsSenha { get; set; }
         public static string gsNomeFotoWebcam { get; set; }
@@ -23,7 +23,7 @@ namespace _WELNOZO_Capture
         /// <summary>
         /// Ends with a slash, so relative paths can be appended directly.
         /// </summary>
-        public static string gsExternalBaseURL = "https://app.docportal.example/";
+        public static string gsExternalBaseURL = Properties.Settings.Default.ExternalBaseURL;
         
         public static string cVERSAO = "";
 
