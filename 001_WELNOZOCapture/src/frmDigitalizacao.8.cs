@@ -1,8 +1,0 @@
-using System.Windows.Forms;
-
-namespace _WELNOZO_Capture
-{
-    public partial class frmDigitalizacao : Form
-    {
-    }
-}
