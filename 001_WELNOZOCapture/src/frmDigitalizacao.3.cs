@@ -222,9 +222,9 @@ namespace _WELNOZO_Capture
                                 {
                                     bRetorno = false;
                                 }
-                                // Leaves the field loop and skips the bRetorno = true at its end.
-                                // If this is the first field checked, bRetorno is still false, so
-                                // the call fails.
+                                // Refused whether or not the field could take focus (a hidden
+                                // panel cannot); leaves the field loop before bRetorno = true.
+                                bRetorno = false;
                                 break;
                             }
                             else
@@ -241,6 +241,7 @@ namespace _WELNOZO_Capture
                                 {
                                     bRetorno = false;
                                 }
+                                bRetorno = false;
                                 break;
                             }
                             else
@@ -259,6 +260,7 @@ namespace _WELNOZO_Capture
                                 {
                                     bRetorno = false;
                                 }
+                                bRetorno = false;
                                 break;
                             }
                             else
@@ -376,8 +378,7 @@ namespace _WELNOZO_Capture
                     }
                 }
 
-                // Set after each field that passes. A later break leaves the last value that was
-                // written.
+                // Set after each field that passes; every refusal sets it false before its break.
                 bRetorno = true;
             }
 

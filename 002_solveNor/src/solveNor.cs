@@ -583,8 +583,8 @@ namespace solveNor
             int v;
             // Only the last four characters of the base name are read as the counter.
             // "scan0007.PDF" becomes "scan0008.pdf" (the extension comes back lower-cased), and
-            // "doc-0001.pdf" becomes "doc-0002.pdf".
-            if (int.TryParse(ArquivoBase.Substring(ArquivoBase.Length - 4, 4), out v))
+            // "doc-0001.pdf" becomes "doc-0002.pdf". A shorter base name has no counter.
+            if (ArquivoBase.Length >= 4 && int.TryParse(ArquivoBase.Substring(ArquivoBase.Length - 4, 4), out v))
             {
                 v = v + 1;
                 // The counter stops at 9999, so "scan9999.pdf" returns the same name
