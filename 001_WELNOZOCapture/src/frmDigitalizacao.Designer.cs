@@ -1105,6 +1105,7 @@ namespace _WELNOZO_Capture
             this.lblModoCor.Size = new System.Drawing.Size(27, 13);
             this.lblModoCor.TabIndex = 1;
             this.lblModoCor.Text = "N/D";
+            this.lblModoCor.UseMnemonic = false;
             // 
             // label9
             // 

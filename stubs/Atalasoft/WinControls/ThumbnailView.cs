@@ -68,7 +68,8 @@ public class ThumbnailView : ScrollableControl
         {
             if (value < -1 || value >= List.Count) throw new ArgumentOutOfRangeException(nameof(value));
             ThumbnailItem item = value < 0 ? null : List[value];
-            if (item == current) return;
+            // Selecting the page already shown raises the change again, as a new choice.
+            if (item == null && current == null) return;
             current = item;
             if (value >= 0)
             {
