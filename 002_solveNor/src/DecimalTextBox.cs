@@ -8,13 +8,6 @@ namespace solveNor
     /// </summary>
     public class DecimalTextBox : TextBox
     {
-        public DecimalTextBox() { }
-
-        public DecimalTextBox(System.ComponentModel.IContainer container)
-        {
-            container.Add(this);
-        }
-
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             if ((e.KeyChar < '0' || e.KeyChar > '9') && !char.IsControl(e.KeyChar))
