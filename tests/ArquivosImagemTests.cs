@@ -440,8 +440,14 @@ namespace WELNOZOCapture.Tests
             Tiff("tres.tif", Folha(400, 300), Folha(200, 100, PF.Grayscale8Bit), Folha(300, 150, PF.Pixel1bppIndexed));
             Abre();
             Abrir("tres.tif");
+            // A click queued while the pages are rebuilt runs only once the viewer is whole again.
+            var pbar = Apoio.Campo<ProgressBar>(f, "pbar");
+            int paginasNoClique = -1;
+            pbar.VisibleChanged += (s, e) => { if (pbar.Visible) f.BeginInvoke(new Action(() => paginasNoClique = V.ThumbnailControl.Items.Count)); };
             using (var d = new Dialogos())
                 Apoio.Chama(f, "prProcessaMultiplas", solveNor.util.Comando.Rotacionar, 90, BinarizeMethod.Estimate);
+            Apoio.Espera(500, () => paginasNoClique >= 0);
+            Assert.Equal(3, paginasNoClique);
             Assert.Equal(new[] { "300x400 Rgb24Bit", "100x200 Pixel8bppGrayscale", "150x300 Pixel1bppIndexed" }, PaginasDoVisualizador());
             Assert.Empty(Directory.GetFiles(global.gsDirTemp));
         }

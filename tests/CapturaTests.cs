@@ -241,6 +241,7 @@ namespace WELNOZOCapture.Tests
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
                 g.DrawString("Ana Souza", fonte, Brushes.Black, 60, 100);
                 g.DrawString("123", fonte, Brushes.Black, 60, 300);
+                g.DrawString("15/03/2024", fonte, Brushes.Black, 60, 500);
                 bmp.SetResolution(200, 200);
                 Directory.CreateDirectory(pasta);
                 bmp.Save(arquivo, System.Drawing.Imaging.ImageFormat.Png);
@@ -287,6 +288,7 @@ namespace WELNOZOCapture.Tests
                     Assert.Equal("123", Reconhece(new Rectangle(40, 285, 150, 75), "DiasAfastamento"));
                     // Text that is no integer leaves the integer field as it was.
                     Assert.Equal("123", Reconhece(new Rectangle(40, 85, 300, 75), "DiasAfastamento"));
+                    Assert.Equal("15/03/2024", Reconhece(new Rectangle(40, 485, 300, 75), "DataAtestado"));
                     Assert.Equal("", d.Todas);
                 }
             }

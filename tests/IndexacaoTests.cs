@@ -86,6 +86,7 @@ namespace WELNOZOCapture.Tests
             ComForm(f => Preservando("campos.json", () =>
             {
                 Assert.Equal("Enviar para classificação", Botao(f));
+                Assert.True(new clIndices(30, 1, global.gsExternalBaseURL).GetIndices());
 
                 Tipo(f, 30);
                 var mascaras = new[] { ("CodigoCliente", "00000"), ("CpfResponsavel", "999,999,999-99"), ("CnpjEmpresa", "99,999,999/9999-99"),
@@ -239,6 +240,13 @@ namespace WELNOZOCapture.Tests
                 Assert.Equal(bytes.Length, Apoio.Campo<int>(f, "giTotalBytesEnviados"));
                 Assert.False(Apoio.Campo<ProgressBar>(f, "pBarEnvio").Visible);
 
+                // A tick that cannot read the queue folder leaves the timer on for the next one.
+                Directory.Delete(global.gsFilaEnvio, true);
+                Apoio.Chama(f, "tmEnvio_Tick", f, EventArgs.Empty);
+                Assert.True(Apoio.Campo<Timer>(f, "tmEnvio").Enabled);
+                Apoio.Campo<Timer>(f, "tmEnvio").Enabled = false;
+                Directory.CreateDirectory(global.gsFilaEnvio);
+
                 // The operator's password changes on the portal: the token is refused, the document stays.
                 Preservando("usuarios.json", () =>
                 {
@@ -315,7 +323,7 @@ namespace WELNOZOCapture.Tests
 
                 // Valid: the JSON parses once the byte[] placeholder is replaced.
                 Tipo(f, 20);
-                PreencheContrato(f);
+                PreencheContrato(f, nome: "Maria \"Mia\" C:\\Silva");
                 Ctl<TextBox>(f, "NumeroContrato").Text = "1042";
                 var r = Valida(f);
                 Assert.True(r.ok, r.msg);
@@ -327,6 +335,7 @@ namespace WELNOZOCapture.Tests
                 Assert.Equal(JTokenType.Null, j["codProcesso"].Type);
                 var campos = ((JArray)j["campos"]).ToDictionary(c => (string)c["NomCampo"], c => c);
                 Assert.Equal(new[] { "NomeFuncionario", "CpfFuncionario", "DataAdmissao", "Cargo", "Salario", "NumeroContrato" }, campos.Keys);
+                Assert.Equal("Maria \"Mia\" C:\\Silva", (string)campos["NomeFuncionario"]["Valor"]);
                 Assert.Equal("01/02/2023", (string)campos["DataAdmissao"]["Valor"]);
                 Assert.Equal("Analista", (string)campos["Cargo"]["Valor"]);
                 Assert.Equal(2, (int)campos["Cargo"]["CodLista"]);
@@ -342,6 +351,41 @@ namespace WELNOZOCapture.Tests
                 Assert.Equal(40, (int)j["codTipoDocumento"]);
                 Assert.Null(j["campos"]);
             }, "p.png");
+        }
+
+        [Fact]
+        public void Processos_GradeCamposNoPainelDoProcessoEPainelSemOsCampos()
+        {
+            ComForm(f =>
+            {
+                // The processes tab, taken out at load, is put back to run its code.
+                var abas = Apoio.Campo<TabControl>(f, "tbIndexacao");
+                var abaProcessos = Apoio.Campo<TabPage>(f, "tbProcessos");
+                abas.TabPages.Add(abaProcessos);
+                Tipo(f, 20);
+                Estabelecimento(f, 11);
+                abas.SelectedTab = abaProcessos;
+                var arvore = Apoio.Campo<TreeView>(f, "trvArvoreProcessos");
+                var no = arvore.SelectedNode = arvore.Nodes.Cast<TreeNode>().First(n => ((TiposProcesso)n.Tag).CodTipoProcesso == 1);
+                Apoio.Chama(f, "trvArvoreProcessos_NodeMouseClick", f, new TreeNodeMouseClickEventArgs(no, MouseButtons.Left, 1, 0, 0));
+
+                var grade = (System.Data.DataTable)Apoio.Campo<DataGridView>(f, "gvProcessos").DataSource;
+                Assert.Equal(new[] { "801 Loja Centro" }, grade.Rows.Cast<System.Data.DataRow>().Select(r => r["CodProcesso"] + " " + r["NomeEstabelecimento"]));
+
+                var tipos = Apoio.Campo<ComboBox>(f, "cbTpDocsProcessos");
+                tipos.SelectedIndex = tipos.Items.Cast<ComboboxItem>().ToList().FindIndex(i => i.Value.ToString() == "21");
+                var campo = Apoio.Campo<Panel>(f, "pnIndicesProcessos").Controls["NomePaciente"];
+                campo.Text = "Ana";
+                Assert.Equal("Publicar Documento", Botao(f));
+                campo.Text = "";
+                Assert.Equal("Enviar para classificação", Botao(f));
+
+                // Back on the documents tab, its panel still holds type 20's fields: none is in the index set.
+                abas.SelectedTab = Apoio.Campo<TabPage>(f, "tbDocumentos");
+                Ctl<TextBox>(f, "NomeFuncionario").Text = "Maria";
+                Apoio.Chama(f, "prLimparCampos");
+                Assert.Equal("", Ctl<TextBox>(f, "NomeFuncionario").Text);
+            });
         }
 
         [Fact]

@@ -42,11 +42,12 @@ namespace _WELNOZO_Capture
                         try
                         {
                             // Copy never overwrites; an existing name or a missing folder throws,
-                            // and only that file is skipped.
+                            // and only that file is skipped, with a message.
                             File.Copy(name, global.gsDirHotFolder + filename);
                         }
                         catch (Exception ex)
                         {
+                            MessageBox.Show("O arquivo " + filename + " não foi copiado para a pasta de arquivos.\n" + ex.Message, "MENSAGEM", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
 
                     }

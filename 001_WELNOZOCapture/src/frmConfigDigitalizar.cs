@@ -21,9 +21,9 @@ namespace _WELNOZO_Capture
 
             if (Properties.Settings.Default.myScanner != "")
             {
-                // FindString does a case-insensitive prefix match and returns -1 on no match,
+                // FindStringExact matches the whole name, ignoring case, and returns -1 on no match,
                 // leaving the list unselected, so a scanner no longer installed blocks saving.
-                ddlScanner.SelectedIndex = ddlScanner.FindString(Properties.Settings.Default.myScanner);
+                ddlScanner.SelectedIndex = ddlScanner.FindStringExact(Properties.Settings.Default.myScanner);
                 ddlModoCor.SelectedIndex = ddlModoCor.FindString(Properties.Settings.Default.myModoCor);
                 ddlQualidade.SelectedIndex = ddlQualidade.FindString(Properties.Settings.Default.myResolucao);
                 cbFrenteVerso.SelectedIndex = cbFrenteVerso.FindString(Properties.Settings.Default.myDuplex);

@@ -376,9 +376,9 @@ namespace _WELNOZO_Capture
         }
 
         /// <summary>
-        /// Returns true as soon as any index field in pnIndices has content. Only the document
-        /// tab's panel is checked, whichever tab is active. Punctuation is stripped first, so an
-        /// empty mask such as "  /  /" or "___.___" counts as empty.
+        /// Returns true as soon as any index field in the active tab's panel has content.
+        /// Punctuation is stripped first, so an empty mask such as "  /  /" or "___.___" counts
+        /// as empty.
         /// </summary>
         private bool ExisteIndexadorPreenchido()
         {
@@ -388,12 +388,21 @@ namespace _WELNOZO_Capture
             }
 
             bool retorno = false;
+            Panel painel = this.pnIndicesProcessos;
+
+            if (tbIndexacao.SelectedTab == tbIndexacao.TabPages["tbDocumentos"])
+            {
+                painel = this.pnIndices;
+            }
 
             foreach (Campo campo in gIndices.ConjuntoIndices.Campos)
             {
-                // Every field in ConjuntoIndices must have a control of the same name in
-                // pnIndices, otherwise [0] throws.
-                Control[] controles = pnIndices.Controls.Find(campo.NomCampo, false);
+                // A field with no control of the same name in the panel is skipped.
+                Control[] controles = painel.Controls.Find(campo.NomCampo, false);
+                if (controles.Length == 0)
+                {
+                    continue;
+                }
                 string valor = controles[0].Text;
 
                 valor = new Regex("[^\\w\\s]").Replace(valor, "").Trim();
@@ -632,13 +641,14 @@ namespace _WELNOZO_Capture
                         {
                             MessageBox.Show("Falha ao gravar arquivo de indexação. Tente Novamente.\n" + resultado, "ERRO", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                             // Without its index file the PDF is removed, so the queue never holds
-                            // a PDF with no .ind.
+                            // a PDF with no .ind (the same when the PDF cannot be read back).
                             File.Delete(filePdf);
                         }
                     }
                     else
                     {
                         MessageBox.Show("Falha ao ler o arquivo pdf na finalização do documento.\n" + resultado, "ERRO", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        File.Delete(filePdf);
                     }
                 }
                 catch (Exception ex)

@@ -229,7 +229,7 @@ namespace _WELNOZO_Capture
                             }
                             else
                             {
-                                variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": \"" + sValorCampo + "\"},";
+                                variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sValorCampo) + "},";
                             }
                         }
                         else if (cp.DscMascara.ToLower() == "cnpj" & sValorSemMascara.Trim() != "")
@@ -246,7 +246,7 @@ namespace _WELNOZO_Capture
                             }
                             else
                             {
-                                variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": \"" + sValorCampo + "\"},";
+                                variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sValorCampo) + "},";
                             }
                         }
                         else if (cp.DscMascara.ToLower() == "cpf_cnpj" & sValorSemMascara.Trim() != "")
@@ -265,12 +265,12 @@ namespace _WELNOZO_Capture
                             }
                             else
                             {
-                                variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": \"" + sValorCampo + "\"},";
+                                variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sValorCampo) + "},";
                             }
                         }
                         else if (sValorSemMascara.Trim() != "")
                         {
-                            variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": \"" + sValorCampo + "\"},";
+                            variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sValorCampo) + "},";
                         }
                     }
                     else if (cp.CodTipoCampo.ToLower() == "v")
@@ -332,7 +332,7 @@ namespace _WELNOZO_Capture
                             else
                             {
                                 // The raw masked text is sent, not a normalised date.
-                                variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": \"" + sData + "\"},";
+                                variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sData) + "},";
                             }
                         }
                     }
@@ -351,7 +351,7 @@ namespace _WELNOZO_Capture
                         }
                         else if (sValorSemMascara.Trim() != "")
                         {
-                            variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": \"" + sDecimal + "\"},";
+                            variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sDecimal) + "},";
                         }
                     }
                     else if (cp.CodTipoCampo.ToLower() == "l")
@@ -373,7 +373,7 @@ namespace _WELNOZO_Capture
                             // is written without quotes, so CodLista must be numeric for the text
                             // to parse.
                             string sCodItemLista = ((ComboBox)txt).SelectedValue.ToString();
-                            variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": \"" + sValorCampo + "\", CodLista: " + sCodItemLista + "},";
+                            variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sValorCampo) + ", CodLista: " + sCodItemLista + "},";
                         }
                     }
                 }
@@ -741,8 +741,9 @@ namespace _WELNOZO_Capture
         private void dTwain_ImageAcquired(object sender, AcquireEventArgs e) {
             if (e.Image != null) {
                 // Each page is turned into an AtalaImage before being appended, so the viewer
-                // holds its own image.
+                // holds its own image and the scanned bitmap is released.
                 AtalaImage myImage = AtalaImage.FromBitmap(e.Image);
+                e.Image.Dispose();
 
                 // With blank-page removal on, pages judged blank are dropped and never reach the
                 // viewer.
@@ -751,6 +752,10 @@ namespace _WELNOZO_Capture
                     if (!fbIsBlankPage(myImage))
                     {
                         imgView.Add(myImage, "", "");
+                    }
+                    else
+                    {
+                        myImage.Dispose();
                     }
                 }
                 else
@@ -804,6 +809,7 @@ namespace _WELNOZO_Capture
                     MessageBox.Show("Escolha as configurações do scanner antes", "MENSAGEM", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
+            format.Dispose();
         }
 
         private void btnGravar_Click(object sender, EventArgs e) {

@@ -28,8 +28,8 @@ namespace _WELNOZO_Capture
             {
                 // The name has the form yyyyMMdd-HHmmss-0001.tif. The suffix is fixed, so names
                 // are unique only to the second: a second new save in the same second gets the
-                // same name. The name is kept afterwards, so later saves of this page take the
-                // replace path below.
+                // same name. The name is kept once the save succeeds, so later saves of this page
+                // take the replace path below.
                 gsNomeArquivoAtual = DateTime.Now.ToString("yyyyMMdd-HHmmss") + "-0001" + ".tif";
                 blnAux = false;
             }
@@ -87,6 +87,11 @@ namespace _WELNOZO_Capture
             }
             catch (Exception e)
             {
+                // A failed first save leaves no name, so the next save creates and lists the file.
+                if (blnAux == false)
+                {
+                    gsNomeArquivoAtual = "";
+                }
                 this.Cursor = System.Windows.Forms.Cursors.Default;
                 System.Windows.Forms.MessageBox.Show("Falha ao gravar arquivo." + "\n" + e.Message, "ERRO", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
@@ -177,7 +182,10 @@ namespace _WELNOZO_Capture
             // The blank check runs on a thresholded copy, not on the page itself, which is left
             // unchanged. Denoise is on so isolated specks are less likely to make a blank page
             // count as non-blank.
-            return ((BlankPageDetectionResults)bcmd.Apply(tcmd.Apply(img).Image)).IsImageBlank;
+            using (AtalaImage imgLimiar = tcmd.Apply(img).Image)
+            {
+                return ((BlankPageDetectionResults)bcmd.Apply(imgLimiar)).IsImageBlank;
+            }
         }
 
         #region Eventos dos Comandos Ribbon
@@ -270,8 +278,10 @@ namespace _WELNOZO_Capture
                         else
                             System.Windows.Forms.MessageBox.Show("Comando não suportado neste tipo de imagem.", "MENSAGEM", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        this.Cursor = System.Windows.Forms.Cursors.Default;
+                        System.Windows.Forms.MessageBox.Show("Falha ao converter a imagem." + "\n" + ex.Message, "ERRO", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                     finally
                     {
@@ -307,9 +317,9 @@ namespace _WELNOZO_Capture
                     BinarizeCommand bcmd = new BinarizeCommand();
                     try
                     {
-                        // An unsupported format gets a message. Any exception from the command is
-                        // swallowed, leaving the page as it was with no message, and the finally
-                        // block restores the cursor.
+                        // An unsupported format gets a message. An exception from the command is
+                        // reported and leaves the page as it was, and the finally block restores
+                        // the cursor.
                         if (bcmd.IsPixelFormatSupported(imgView.ImageControl.Image.PixelFormat))
                         {
                             if (tipoConversao == solveNor.util.TipoConversaoPB.Simples)
@@ -336,8 +346,10 @@ namespace _WELNOZO_Capture
                         else
                             System.Windows.Forms.MessageBox.Show("Comando não suportado neste tipo de imagem.", "MENSAGEM", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        this.Cursor = System.Windows.Forms.Cursors.Default;
+                        System.Windows.Forms.MessageBox.Show("Falha ao converter a imagem." + "\n" + ex.Message, "ERRO", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     }
                     finally
                     {

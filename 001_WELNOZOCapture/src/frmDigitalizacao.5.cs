@@ -148,9 +148,9 @@ namespace _WELNOZO_Capture
                     while (iis.HasMoreImages())
                     {
                         pbar.Text = "Processando imagem " + (pbar.Value + 1) + " / " + pbar.Maximum;
-                        // Lets the progress bar repaint during the loop. Other queued UI events
-                        // can also run here while the viewer is being rebuilt.
-                        Application.DoEvents();
+                        // Repaints only the progress bar, so no clicks or keys are handled while
+                        // the viewer is being rebuilt.
+                        pbar.Refresh();
                         pgImage = iis.AcquireNext();
                         if (Comando == Comando.ConverterPB)
                         {
@@ -577,6 +577,8 @@ namespace _WELNOZO_Capture
             }
             catch (Exception)
             {
+                // A failed scan of the queue or a busy worker must not stop later ticks.
+                tmEnvio.Enabled = true;
             }
 
         }

@@ -78,7 +78,7 @@ namespace _WELNOZO_Capture
                         loWb.Encoding = Encoding.UTF8;
 
                         // Each file runs inside its own try, so an exception for one file is
-                        // swallowed and the loop goes on with the next one.
+                        // logged beside it and the loop goes on with the next one.
                         foreach (object loItem in slArquivos)
                         {
                             try
@@ -174,8 +174,12 @@ namespace _WELNOZO_Capture
 
                                          
                             }
-                            catch(Exception)
-                            { }
+                            catch(Exception ex)
+                            {
+                                string lsRetErro = "";
+                                util.fbGravaArquivoString(global.gsFilaEnvio + System.IO.Path.GetFileNameWithoutExtension(loItem.ToString()) + ".erroenvio",
+                                    DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + " - Falha no envio (comunicação/servidor)" + Environment.NewLine + ex.Message, ref lsRetErro);
+                            }
                         }                                 
                     }
                 }

@@ -255,6 +255,7 @@ namespace _WELNOZO_Capture
             // Callers treat "" as cancel.
             string returnValue = ibd.InputResponse;
             ibd.Close();
+            ibd.Dispose();
             if (returnValue == string.Empty)
             {
                 return "";
@@ -285,6 +286,7 @@ namespace _WELNOZO_Capture
                 imgOriginalReconhecimento = (AtalaImage)imgView.ImageControl.Image.Clone();
 
                 sValorReconhecido = fsReconhecer(imgOriginalReconhecimento, rect);
+                imgOriginalReconhecimento.Dispose();
 
                 // A blank result leaves the index field unchanged.
                 if (sValorReconhecido.Trim() != "")
@@ -358,8 +360,8 @@ namespace _WELNOZO_Capture
                 }
                 else if (cp.CodTipoCampo == "D")
                 {
-                    decimal dValor;
-                    if (decimal.TryParse(sValor, out dValor))
+                    DateTime dtValor;
+                    if (DateTime.TryParse(sValor, out dtValor))
                     {
                         ((MaskedTextBox)obj).Text = sValor;
                     }
@@ -411,11 +413,12 @@ namespace _WELNOZO_Capture
                 {
                     imgProcessar = fImgAjustaImagemReconhecimento(rect, imgProcessar);
 
-                    var img = imgProcessar.ToBitmap();
-
-                    Tesseract.Page pageTmp = ocrEngine.Process(img);
-                    if (pageTmp != null)
-                        sValorReconhecido = pageTmp.GetText().Trim();
+                    using (var img = imgProcessar.ToBitmap())
+                    using (Tesseract.Page pageTmp = ocrEngine.Process(img))
+                    {
+                        if (pageTmp != null)
+                            sValorReconhecido = pageTmp.GetText().Trim();
+                    }
                 }
                 catch (Exception)
                 {
@@ -423,6 +426,7 @@ namespace _WELNOZO_Capture
                 finally
                 {
                     ocrEngine.Dispose();
+                    imgProcessar.Dispose();
                 }
 
             }
@@ -462,7 +466,9 @@ namespace _WELNOZO_Capture
                 {
                     Atalasoft.Imaging.ImageProcessing.Document.BinarizeCommand BinarizeCmd = new Atalasoft.Imaging.ImageProcessing.Document.BinarizeCommand();
                     BinarizeCmd.BinarizationMethod = Atalasoft.Imaging.ImageProcessing.Document.BinarizeMethod.Contrast;
-                    Results = BinarizeCmd.Apply(Results.Image);
+                    AtalaImage imgRecortada = Results.Image;
+                    Results = BinarizeCmd.Apply(imgRecortada);
+                    imgRecortada.Dispose();
                     return Results.Image;
                 }
                 else
@@ -508,7 +514,7 @@ namespace _WELNOZO_Capture
             {
                 Campo cp = gIndices.ConjuntoIndices.Campos[0];
 
-                if (pnIndexacao.Controls.Find(cp.NomCampo, false) != null)
+                if (pnIndexacao.Controls.Find(cp.NomCampo, false).Length > 0)
                 {
                     pnIndexacao.Controls.Find(cp.NomCampo, false)[0].Select();
                 }

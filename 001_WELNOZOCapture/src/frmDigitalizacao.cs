@@ -287,6 +287,7 @@ namespace _WELNOZO_Capture
             if (global.garvoreOrganizacional.ArvoreOrganizacional.Count() <= 0)
             {
                 MessageBox.Show("Árvore Organizacional não configurada.\nAcesse o site para configurar.", "MENSAGEM", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                trvArvoreOrganizacional.EndUpdate();
                 return;
             }
 
@@ -413,6 +414,7 @@ namespace _WELNOZO_Capture
             if (global.garvoreDocumental.ArvoreDocumental.Count() <= 0)
             {
                 MessageBox.Show("Árvore Documental não configurada.\nAcesse o site para configurar.", "MENSAGEM", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                trvArvoreDocumental.EndUpdate();
                 return;
             }
 

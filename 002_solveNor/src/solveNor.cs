@@ -50,6 +50,7 @@ namespace solveNor
                 wb.Headers[HttpRequestHeader.ContentType] = "application/json;charset=utf-8";
                 string t = wb.DownloadString(url);
                 ConjuntoIndices = cRetIndices.FromJson(t);
+                result = true;
             }
 
             return result;

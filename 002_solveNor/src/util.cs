@@ -122,8 +122,8 @@ namespace solveNor
             {
                 // detecta o encoding do arquivo
                 Encoding encTipoArquivo = fencGetEncoding(sNomeArquivo);
-                // fencGetEncoding returns only Unicode or ASCII, so whenever detection is on, this
-                // branch is the one that runs.
+                // fencGetEncoding gives the encoding of the byte order mark, or ASCII when there
+                // is none.
                 if (encTipoArquivo != System.Text.Encoding.Default)
                 {
                     // arquivo não é Default e precisa ser convertido
@@ -133,12 +133,14 @@ namespace solveNor
                         // Convert call below goes from Default to Default and leaves the bytes as
                         // they are.
                         encTipoArquivo = System.Text.Encoding.Default;
-                        StreamReader sr = new StreamReader(sNomeArquivo, encTipoArquivo );
-                        byte[] bConteudo = System.Text.Encoding.Convert(encTipoArquivo,
-                                                    System.Text.Encoding.Default,
-                                                    encTipoArquivo.GetBytes(sr.ReadToEnd()));
-                        sConteudo = System.Text.Encoding.Default.GetString(bConteudo);
-                        sr.Close();
+                        using (StreamReader sr = new StreamReader(sNomeArquivo, encTipoArquivo ))
+                        {
+                            byte[] bConteudo = System.Text.Encoding.Convert(encTipoArquivo,
+                                                        System.Text.Encoding.Default,
+                                                        encTipoArquivo.GetBytes(sr.ReadToEnd()));
+                            sConteudo = System.Text.Encoding.Default.GetString(bConteudo);
+                            sr.Close();
+                        }
                         bRetorno = true;
                         return true;
                     }
@@ -194,13 +196,21 @@ namespace solveNor
                 byte[] bBom = new byte[4];
                 fFile.Read(bBom, 0, bBom.Length);
                 // Cabeçalhos de conversão
-                if (
-                       (bBom[0] == 0xef && bBom[1] == 0xbb && bBom[2] == 0xbf) 
-                    || (bBom[0] == 0xff && bBom[1] == 0xfe) 
-                    || (bBom[0] == 0xfe && bBom[1] == 0xff) 
-                    || (bBom[0] == 0 && bBom[1] == 0 && bBom[2] == 0xfe && bBom[3] == 0xff))
+                if (bBom[0] == 0xef && bBom[1] == 0xbb && bBom[2] == 0xbf)
+                {
+                    encRetorno = System.Text.Encoding.UTF8;
+                }
+                else if (bBom[0] == 0xff && bBom[1] == 0xfe)
                 {
                     encRetorno = System.Text.Encoding.Unicode;
+                }
+                else if (bBom[0] == 0xfe && bBom[1] == 0xff)
+                {
+                    encRetorno = System.Text.Encoding.BigEndianUnicode;
+                }
+                else if (bBom[0] == 0 && bBom[1] == 0 && bBom[2] == 0xfe && bBom[3] == 0xff)
+                {
+                    encRetorno = new System.Text.UTF32Encoding(true, true);
                 }
                 else
                 {
@@ -263,9 +273,11 @@ namespace solveNor
             try
             {
                 // File.CreateText writes UTF-8 with no byte order mark.
-                StreamWriter tw = File.CreateText(sNomeArquivo);
-                tw.Write(sConteudo);
-                tw.Close();
+                using (StreamWriter tw = File.CreateText(sNomeArquivo))
+                {
+                    tw.Write(sConteudo);
+                    tw.Close();
+                }
                 bRetorno = true;
             }
             catch (Exception exErro)

@@ -1,6 +1,6 @@
 // Stand-in for the Tesseract .NET wrapper, written from the program's calls only (fsReconhecer in
 // frmDigitalizacao.7.cs: new TesseractEngine(dataPath, "por", EngineMode), Process(Bitmap), Page.GetText(),
-// Dispose()). The recognition itself is handed to Debian's libtesseract.so.5 through its C API (P/Invoke).
+// Dispose() of both). The recognition itself is handed to Debian's libtesseract.so.5 through its C API (P/Invoke).
 // It always runs the LSTM engine, whatever EngineMode says: Debian's "por" data has no legacy
 // (TesseractOnly) model, so asking libtesseract for the legacy engine would fail to initialise.
 using System;
@@ -21,7 +21,7 @@ namespace Tesseract
     }
 
     /// <summary>The result of <see cref="TesseractEngine.Process(Bitmap)"/>: the recognised text.</summary>
-    public sealed class Page
+    public sealed class Page : IDisposable
     {
         private readonly string text;
 
@@ -34,6 +34,11 @@ namespace Tesseract
         public string GetText()
         {
             return text;
+        }
+
+        /// <summary>Holds only the text, so there is nothing to release.</summary>
+        public void Dispose()
+        {
         }
     }
 
