@@ -8,7 +8,7 @@ PORT=${WELNOZO_PORT:-8787}
 dotnet build WELNOZOCapture.sln -nologo -v q
 mkdir -p "$RUN/WELNOZO-HotFolder" "$RUN/scanners/Scanner 1" "$RUN/webcam"
 [ -d "$RUN/dados" ] || cp -r stubs/docportal/dados "$RUN/dados"
-BIN=001_WELNOZOCapture/src/bin/Debug/net48
+BIN=WELNOZOCapture/bin/Debug/net48
 sed -i -e "/name=\"ExternalBaseURL\"/{n;s#<value>.*</value>#<value>http://127.0.0.1:$PORT/</value>#}" \
        -e "/name=\"DirWelnozo\"/{n;s#<value>.*</value>#<value>$RUN/</value>#}" "$BIN/WELNOZOCapture.exe.config"
 mono stubs/docportal/bin/Debug/net48/docportal.exe "$PORT" "$RUN/dados" &
