@@ -1,6 +1,7 @@
 // Stand-in for the Tesseract .NET wrapper, written from the program's calls only (fsReconhecer in
-// frmDigitalizacao.7.cs: new TesseractEngine(dataPath, "por", EngineMode), Process(Bitmap), Page.GetText(),
-// Dispose() of both). The recognition itself is handed to Debian's libtesseract.so.5 through its C API (P/Invoke).
+// frmDigitalizacao.FotoReconhecimentoPaineis.cs: new TesseractEngine(dataPath, "por", EngineMode),
+// Process(Bitmap), Page.GetText(), Dispose() of both). The recognition itself is handed to Debian's
+// libtesseract.so.5 through its C API (P/Invoke).
 // It always runs the LSTM engine, whatever EngineMode says: Debian's "por" data has no legacy
 // (TesseractOnly) model, so asking libtesseract for the legacy engine would fail to initialise.
 using System;
