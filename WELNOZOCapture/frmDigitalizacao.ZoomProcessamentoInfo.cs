@@ -177,13 +177,13 @@ namespace _WELNOZO_Capture
 
                             // Skips pages that are already 8-bit grayscale as well as unsupported
                             // formats. Both are added back unchanged.
-                            if (!oCp.IsPixelFormatSupported(pgImage.PixelFormat) | pgImage.PixelFormat.Equals(Atalasoft.Imaging.PixelFormat.Grayscale8Bit))
+                            if (!oCp.IsPixelFormatSupported(pgImage.PixelFormat) | pgImage.PixelFormat.Equals(Atalasoft.Imaging.PixelFormat.Pixel8bppGrayscale))
                             {
                                 imgView.Add(pgImage, "", "");
                             }
                             else
                             {
-                                oCp.NewPixelFormat = Atalasoft.Imaging.PixelFormat.Grayscale8Bit;
+                                oCp.NewPixelFormat = Atalasoft.Imaging.PixelFormat.Pixel8bppGrayscale;
                                 imgView.Add(oCp.Apply(pgImage).Image, "", "");
                             }
                         }
@@ -425,73 +425,73 @@ namespace _WELNOZO_Capture
             var pF = imgView.ImageControl.Image.PixelFormat;
             // Pixel formats not listed below leave the color mode label with its previous text and
             // colors.
-            if (pF.Equals(Atalasoft.Imaging.PixelFormat.Grayscale16Bit))
+            if (pF.Equals(Atalasoft.Imaging.PixelFormat.Pixel16bppGrayscale))
             {
                 lblModoCor.Text =  "Tons de Cinza (16bppGrayscale)";
                 lblModoCor.BackColor = System.Drawing.Color.Orange;
                 lblModoCor.ForeColor = System.Drawing.Color.White;
             }
-            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Grayscale16BitWithAlpha))
+            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Pixel16bppGrayscaleAlpha))
             {
                 lblModoCor.Text =  "Tons de Cinza (16bppGrayscaleAlpha)";
                 lblModoCor.BackColor = System.Drawing.Color.Orange;
                 lblModoCor.ForeColor = System.Drawing.Color.White;
             }
-            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Indexed1Bit))
+            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Pixel1bppIndexed))
             {
                 lblModoCor.Text =  "P & B (1bppIndexed)";
                 lblModoCor.BackColor = System.Drawing.Color.Green;
                 lblModoCor.ForeColor = System.Drawing.Color.White;
             }
-            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Rgb24Bit))
+            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Pixel24bppBgr))
             {
                 lblModoCor.Text =  "Colorido (24bppBgr)";
                 lblModoCor.BackColor = System.Drawing.Color.Red;
                 lblModoCor.ForeColor = System.Drawing.Color.White;
             }
-            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Rgb32Bit))
+            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Pixel32bppBgr))
             {
                 lblModoCor.Text =  "Colorido (32bppBgr)";
                 lblModoCor.BackColor = System.Drawing.Color.Red;
                 lblModoCor.ForeColor = System.Drawing.Color.White;
             }
-            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Rgba32Bit))
+            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Pixel32bppBgra))
             {
                 lblModoCor.Text =  "Colorido (32bppBgra)";
                 lblModoCor.BackColor = System.Drawing.Color.Red;
                 lblModoCor.ForeColor = System.Drawing.Color.White;
             }
-            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Cmyk32BitInterleaved))
+            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Pixel32bppCmyk))
             {
                 lblModoCor.Text =  "Colorido (32bppCmyk)";
                 lblModoCor.BackColor = System.Drawing.Color.Red;
                 lblModoCor.ForeColor = System.Drawing.Color.White;
             }
-            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Rgb48Bit))
+            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Pixel48bppBgr))
             {
                 lblModoCor.Text =  "Colorido (48bppBgr)";
                 lblModoCor.BackColor = System.Drawing.Color.Red;
                 lblModoCor.ForeColor = System.Drawing.Color.White;
             }
-            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Indexed4BitPalette))
+            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Pixel4bppIndexed))
             {
                 lblModoCor.Text =  "Colorido (4bppIndexed)";
                 lblModoCor.BackColor = System.Drawing.Color.Red;
                 lblModoCor.ForeColor = System.Drawing.Color.White;
             }
-            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Rgba64Bit))
+            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Pixel64bppBgra))
             {
                 lblModoCor.Text =  "Colorido (64bppBgra)";
                 lblModoCor.BackColor = System.Drawing.Color.Red;
                 lblModoCor.ForeColor = System.Drawing.Color.White;
             }
-            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Grayscale8Bit))
+            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Pixel8bppGrayscale))
             {
                 lblModoCor.Text =  "Tons de Cinza (8bppGrayscale)";
                 lblModoCor.BackColor = System.Drawing.Color.Orange;
                 lblModoCor.ForeColor = System.Drawing.Color.White;
             }
-            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Indexed8BitPalette))
+            else if (pF.Equals(Atalasoft.Imaging.PixelFormat.Pixel8bppIndexed))
             {
                 lblModoCor.Text =  "Tons de Cinza (8bppIndexed)";
                 lblModoCor.BackColor = System.Drawing.Color.Orange;

@@ -105,7 +105,7 @@ namespace WELNOZOCapture.Tests
         // ---- pages and files ----
 
         /// <summary>A 200 dpi page with a blue bar and a red disc (or blank, with some scanner specks), in the pixel format given.</summary>
-        static AtalaImage Folha(int w, int h, PF formato = PF.Rgb24Bit, bool branca = false, int pontos = 0)
+        static AtalaImage Folha(int w, int h, PF formato = PF.Pixel24bppBgr, bool branca = false, int pontos = 0)
         {
             using (var b = new Bitmap(w, h))
             using (var g = Graphics.FromImage(b))
@@ -119,7 +119,7 @@ namespace WELNOZOCapture.Tests
                 for (int i = 0; i < pontos; i++) g.FillRectangle(Brushes.Black, 60 + 90 * i, 50 + 40 * i, 3, 3);
                 b.SetResolution(200, 200);
                 AtalaImage img = AtalaImage.FromBitmap(b);
-                return formato == PF.Rgb24Bit ? img : new ChangePixelFormatCommand { NewPixelFormat = formato }.Apply(img).Image;
+                return formato == PF.Pixel24bppBgr ? img : new ChangePixelFormatCommand { NewPixelFormat = formato }.Apply(img).Image;
             }
         }
 
@@ -244,7 +244,7 @@ namespace WELNOZOCapture.Tests
         [Fact]
         public void J5_Visualizador_MiniaturasRotulosZoomMoverSelecaoSoltarEExcluir()
         {
-            Tiff("tres.tif", Folha(400, 300), Folha(200, 100, PF.Grayscale8Bit), Folha(300, 150, PF.Pixel1bppIndexed));
+            Tiff("tres.tif", Folha(400, 300), Folha(200, 100, PF.Pixel8bppGrayscale), Folha(300, 150, PF.Pixel1bppIndexed));
             Abre();
             Abrir("tres.tif");
             Assert.Equal(3, V.ThumbnailControl.Items.Count);
@@ -298,20 +298,20 @@ namespace WELNOZOCapture.Tests
                 Assert.Contains("leia.txt", d.Todas);
             }
             Assert.Equal(4, V.ThumbnailControl.Items.Count);
-            Assert.Equal("120x80 Rgb24Bit", PaginasDoVisualizador()[3]);
+            Assert.Equal("120x80 Pixel24bppBgr", PaginasDoVisualizador()[3]);
 
             // Del on a selected thumbnail removes that page after the confirmation.
             Pagina(1);
             using (var d = new Dialogos())
                 Apoio.Chama(f, "imgView_KeyDown", V.ThumbnailControl, new KeyEventArgs(Keys.Delete));
             Assert.Equal("3", Rotulo("lblQtdPaginas"));
-            Assert.Equal(new[] { "400x300 Rgb24Bit", "300x150 Pixel1bppIndexed", "120x80 Rgb24Bit" }, PaginasDoVisualizador());
+            Assert.Equal(new[] { "400x300 Pixel24bppBgr", "300x150 Pixel1bppIndexed", "120x80 Pixel24bppBgr" }, PaginasDoVisualizador());
         }
 
         [Fact]
         public void J8_GravaDescartaECriaArquivoComAPagina()
         {
-            string doc = Tiff("x.tif", Folha(400, 300), Folha(200, 100, PF.Grayscale8Bit));
+            string doc = Tiff("x.tif", Folha(400, 300), Folha(200, 100, PF.Pixel8bppGrayscale));
             Abre();
             Abrir("x.tif");
             Clica("btnRotacionarDireita");
@@ -320,7 +320,7 @@ namespace WELNOZOCapture.Tests
                 Clica("btnGravar");
                 Assert.Contains("Arquivo gravado.", d.Todas);
             }
-            Assert.Equal(new[] { "300x400 Rgb24Bit", "200x100 Pixel8bppGrayscale" }, Paginas(doc));
+            Assert.Equal(new[] { "300x400 Pixel24bppBgr", "200x100 Pixel8bppGrayscale" }, Paginas(doc));
 
             // Descartar closes the document without saving it.
             Clica("btnRotacionarDireita");
@@ -329,7 +329,7 @@ namespace WELNOZOCapture.Tests
             Assert.Equal("", Atual);
             Assert.Equal("0", Rotulo("lblQtdPaginas"));
             Assert.Empty(Lista.SelectedItems);
-            Assert.Equal(new[] { "300x400 Rgb24Bit", "200x100 Pixel8bppGrayscale" }, Paginas(doc));
+            Assert.Equal(new[] { "300x400 Pixel24bppBgr", "200x100 Pixel8bppGrayscale" }, Paginas(doc));
 
             // "Criar novo arquivo com esta página": the page shown goes to the next sequential name.
             Abrir("x.tif");
@@ -406,7 +406,7 @@ namespace WELNOZOCapture.Tests
             Apoio.Chama(f, "prGravaArquivoAtual", false);
             string nome = Atual;
             Assert.Matches(@"^\d{8}-\d{6}-0001\.tif$", nome);
-            Assert.Equal(new[] { "400x300 Rgb24Bit" }, Paginas(pasta + nome));
+            Assert.Equal(new[] { "400x300 Pixel24bppBgr" }, Paginas(pasta + nome));
             Assert.Equal(new[] { nome }, Listados);
             Assert.True(Lista.Items[0].Selected);
             Assert.Single(V.ThumbnailControl.Items);
@@ -419,7 +419,7 @@ namespace WELNOZOCapture.Tests
                 Assert.Equal("Arquivo gravado.", d.Todas);
             }
             Assert.Equal(nome, Atual);
-            Assert.Equal(new[] { "300x400 Rgb24Bit" }, Paginas(pasta + nome));
+            Assert.Equal(new[] { "300x400 Pixel24bppBgr" }, Paginas(pasta + nome));
             Assert.Equal(new[] { nome }, Listados);
             Assert.Empty(Directory.GetFiles(global.gsDirTemp));
         }
@@ -437,7 +437,7 @@ namespace WELNOZOCapture.Tests
         [Fact]
         public void ProcessaMultiplas_GiraTodasMantendoQuantidadeEOrdem()
         {
-            Tiff("tres.tif", Folha(400, 300), Folha(200, 100, PF.Grayscale8Bit), Folha(300, 150, PF.Pixel1bppIndexed));
+            Tiff("tres.tif", Folha(400, 300), Folha(200, 100, PF.Pixel8bppGrayscale), Folha(300, 150, PF.Pixel1bppIndexed));
             Abre();
             Abrir("tres.tif");
             // A click queued while the pages are rebuilt runs only once the viewer is whole again.
@@ -448,7 +448,7 @@ namespace WELNOZOCapture.Tests
                 Apoio.Chama(f, "prProcessaMultiplas", solveNor.util.Comando.Rotacionar, 90, BinarizeMethod.Estimate);
             Apoio.Espera(500, () => paginasNoClique >= 0);
             Assert.Equal(3, paginasNoClique);
-            Assert.Equal(new[] { "300x400 Rgb24Bit", "100x200 Pixel8bppGrayscale", "150x300 Pixel1bppIndexed" }, PaginasDoVisualizador());
+            Assert.Equal(new[] { "300x400 Pixel24bppBgr", "100x200 Pixel8bppGrayscale", "150x300 Pixel1bppIndexed" }, PaginasDoVisualizador());
             Assert.Empty(Directory.GetFiles(global.gsDirTemp));
         }
 
@@ -462,7 +462,7 @@ namespace WELNOZOCapture.Tests
             // scan9999 exists and the counter stops there: the name is asked.
             using (var d = new Dialogos(Responde("capa")))
                 NovoArquivo();
-            Assert.Equal(new[] { "400x300 Rgb24Bit" }, Paginas(pasta + "capa.tif"));
+            Assert.Equal(new[] { "400x300 Pixel24bppBgr" }, Paginas(pasta + "capa.tif"));
             Assert.Contains("capa.tif", Listados);
 
             int arquivos = Directory.GetFiles(pasta).Length;
@@ -482,7 +482,7 @@ namespace WELNOZOCapture.Tests
         public void PaginasEmBranco_RemoveExatamenteAsBrancas()
         {
             // A blank sheet with scanner specks is blank too.
-            Tiff("lote.tif", Folha(300, 200), Folha(310, 200, branca: true), Folha(340, 200, PF.Grayscale8Bit),
+            Tiff("lote.tif", Folha(300, 200), Folha(310, 200, branca: true), Folha(340, 200, PF.Pixel8bppGrayscale),
                 Folha(320, 200, PF.Pixel1bppIndexed, true, 3), Folha(360, 200));
             Abre();
             Abrir("lote.tif");
@@ -491,7 +491,7 @@ namespace WELNOZOCapture.Tests
                 Clica("btnRemoverPaginasBranco");
                 Assert.Contains("Removida(s) 2 página(s)", d.Todas);
             }
-            Assert.Equal(new[] { "300x200 Rgb24Bit", "340x200 Pixel8bppGrayscale", "360x200 Rgb24Bit" }, PaginasDoVisualizador());
+            Assert.Equal(new[] { "300x200 Pixel24bppBgr", "340x200 Pixel8bppGrayscale", "360x200 Pixel24bppBgr" }, PaginasDoVisualizador());
             Assert.Equal("3", Rotulo("lblQtdPaginas"));
             using (var d = new Dialogos())
             {

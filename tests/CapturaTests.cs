@@ -118,7 +118,7 @@ namespace WELNOZOCapture.Tests
                 var p = Pagina(f, 0);
                 Assert.Equal(300, p.Resolution.X, 0);
                 Assert.Equal(600, p.Width);
-                Assert.Equal(Atalasoft.Imaging.PixelFormat.Grayscale8Bit, p.PixelFormat);
+                Assert.Equal(Atalasoft.Imaging.PixelFormat.Pixel8bppGrayscale, p.PixelFormat);
                 Assert.Equal("300 x 300 (5,08 x 3,81) cm", Apoio.Campo<Label>(f, "lblResolucao").Text);
                 Assert.StartsWith("Tons de Cinza", Apoio.Campo<Label>(f, "lblModoCor").Text);
 
@@ -131,7 +131,7 @@ namespace WELNOZOCapture.Tests
                     v.Open(tiff);
                     Assert.Equal(3, v.ThumbnailControl.Items.Count);
                     Assert.Equal(300, v.ImageControl.Image.Resolution.X, 0);
-                    Assert.Equal(Atalasoft.Imaging.PixelFormat.Grayscale8Bit, v.ImageControl.Image.PixelFormat);
+                    Assert.Equal(Atalasoft.Imaging.PixelFormat.Pixel8bppGrayscale, v.ImageControl.Image.PixelFormat);
                 }
 
                 // The dialog comes back with the last choices; "Uma" scans one sheet, here in black and white at 200 dpi.
@@ -167,7 +167,7 @@ namespace WELNOZOCapture.Tests
                 Assert.Equal(2, Viewer(f).ThumbnailControl.Items.Count);
                 Assert.Equal(400, Pagina(f, 0).Width);
                 Assert.Equal(300, Pagina(f, 1).Width);
-                Assert.Equal(Atalasoft.Imaging.PixelFormat.Rgb24Bit, Pagina(f, 1).PixelFormat);
+                Assert.Equal(Atalasoft.Imaging.PixelFormat.Pixel24bppBgr, Pagina(f, 1).PixelFormat);
             });
         }
 

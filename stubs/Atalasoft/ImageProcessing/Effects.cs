@@ -20,7 +20,7 @@ public class AutoContrastCommand : ImageCommand
 /// <summary>Grey-world white balance: each colour channel is scaled so that its mean equals the mean of all three.</summary>
 public class AutoColorCommand : ImageCommand
 {
-    internal override PixelFormat[] SupportedFormats => new[] { PixelFormat.Rgb24Bit };
+    internal override PixelFormat[] SupportedFormats => new[] { PixelFormat.Pixel24bppBgr };
 
     internal override Raster Process(Raster s)
     {

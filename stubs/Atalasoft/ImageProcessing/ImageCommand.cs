@@ -15,8 +15,8 @@ public class ImageResults
 
 public abstract class ImageCommand
 {
-    internal static readonly PixelFormat[] AllFormats = { PixelFormat.Rgb24Bit, PixelFormat.Grayscale8Bit, PixelFormat.Pixel1bppIndexed };
-    internal static readonly PixelFormat[] ToneFormats = { PixelFormat.Grayscale8Bit, PixelFormat.Rgb24Bit };
+    internal static readonly PixelFormat[] AllFormats = { PixelFormat.Pixel24bppBgr, PixelFormat.Pixel8bppGrayscale, PixelFormat.Pixel1bppIndexed };
+    internal static readonly PixelFormat[] ToneFormats = { PixelFormat.Pixel8bppGrayscale, PixelFormat.Pixel24bppBgr };
 
     /// <summary>When set, an image of an unsupported format is first converted to the first supported one.</summary>
     public bool ApplyToAnyPixelFormat { get; set; }
@@ -54,7 +54,7 @@ public class CropCommand : ImageCommand
 public class ChangePixelFormatCommand : ImageCommand
 {
     /// <summary>1-bit black and white, 8-bit grey or 24-bit colour.</summary>
-    public PixelFormat NewPixelFormat { get; set; } = PixelFormat.Grayscale8Bit;
+    public PixelFormat NewPixelFormat { get; set; } = PixelFormat.Pixel8bppGrayscale;
 
     internal override Raster Process(Raster source) => source.Convert(NewPixelFormat);
 }

@@ -9,23 +9,21 @@ using DPF = System.Drawing.Imaging.PixelFormat;
 
 namespace Atalasoft.Imaging;
 
-/// <summary>Pixel formats the program names. Both naming styles it uses share one value.</summary>
+/// <summary>Pixel formats the program names.</summary>
 public enum PixelFormat
 {
     Pixel1bppIndexed = 1,
-    Indexed1Bit = Pixel1bppIndexed,
-    Indexed4BitPalette,
-    Indexed8BitPalette,
+    Pixel4bppIndexed,
+    Pixel8bppIndexed,
     Pixel8bppGrayscale,
-    Grayscale8Bit = Pixel8bppGrayscale,
-    Grayscale16Bit,
-    Grayscale16BitWithAlpha,
-    Rgb24Bit,
-    Rgb32Bit,
-    Rgba32Bit,
-    Cmyk32BitInterleaved,
-    Rgb48Bit,
-    Rgba64Bit
+    Pixel16bppGrayscale,
+    Pixel16bppGrayscaleAlpha,
+    Pixel24bppBgr,
+    Pixel32bppBgr,
+    Pixel32bppBgra,
+    Pixel32bppCmyk,
+    Pixel48bppBgr,
+    Pixel64bppBgra
 }
 
 /// <summary>Dots per inch across (X) and down (Y).</summary>
@@ -57,8 +55,8 @@ public class AtalaImage : IDisposable
 
     public PixelFormat PixelFormat =>
         Bitmap.PixelFormat == DPF.Format1bppIndexed ? PixelFormat.Pixel1bppIndexed
-        : Bitmap.PixelFormat == DPF.Format8bppIndexed ? PixelFormat.Grayscale8Bit
-        : PixelFormat.Rgb24Bit;
+        : Bitmap.PixelFormat == DPF.Format8bppIndexed ? PixelFormat.Pixel8bppGrayscale
+        : PixelFormat.Pixel24bppBgr;
 
     public int ColorDepth => Image.GetPixelFormatSize(Bitmap.PixelFormat);
 

@@ -151,11 +151,11 @@ internal sealed class Raster
         {
             case PixelFormat.Pixel1bppIndexed:
                 return Bilevel ? this : FromMask(DarkMask(), Width, Height, DpiX, DpiY);
-            case PixelFormat.Grayscale8Bit:
+            case PixelFormat.Pixel8bppGrayscale:
                 var g = new Raster(Width, Height, 1, false, DpiX, DpiY);
                 Buffer.BlockCopy(Luma(), 0, g.Data, 0, g.Data.Length);
                 return g;
-            case PixelFormat.Rgb24Bit:
+            case PixelFormat.Pixel24bppBgr:
                 if (Channels == 3) return this;
                 var c = new Raster(Width, Height, 3, false, DpiX, DpiY);
                 for (int i = 0; i < Data.Length; i++) c.Data[3 * i] = c.Data[3 * i + 1] = c.Data[3 * i + 2] = Data[i];
@@ -178,7 +178,7 @@ internal sealed class Raster
     /// <summary>A copy scaled to a new size through GDI+, of the same kind.</summary>
     public Raster Resize(int width, int height)
     {
-        using (Bitmap src = Convert(PixelFormat.Rgb24Bit).ToBitmap())
+        using (Bitmap src = Convert(PixelFormat.Pixel24bppBgr).ToBitmap())
         using (var dst = new Bitmap(width, height, DPF.Format24bppRgb))
         {
             using (Graphics g = Graphics.FromImage(dst))
@@ -187,7 +187,7 @@ internal sealed class Raster
                 g.DrawImage(src, 0, 0, width, height);
             }
             Raster r = FromBitmap(dst);
-            return Channels == 3 ? r : r.Convert(Bilevel ? PixelFormat.Pixel1bppIndexed : PixelFormat.Grayscale8Bit);
+            return Channels == 3 ? r : r.Convert(Bilevel ? PixelFormat.Pixel1bppIndexed : PixelFormat.Pixel8bppGrayscale);
         }
     }
 }

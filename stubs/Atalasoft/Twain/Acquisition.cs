@@ -162,7 +162,7 @@ public class Device
         r.DpiX = x;
         r.DpiY = y;
         PixelFormat format = PixelType == ImagePixelType.BlackAndWhite ? PixelFormat.Pixel1bppIndexed
-            : PixelType == ImagePixelType.Gray ? PixelFormat.Grayscale8Bit : PixelFormat.Rgb24Bit;
+            : PixelType == ImagePixelType.Gray ? PixelFormat.Pixel8bppGrayscale : PixelFormat.Pixel24bppBgr;
         return r.Convert(format).ToBitmap();
     }
 }
