@@ -22,7 +22,7 @@ using PF = Atalasoft.Imaging.PixelFormat;
 
 namespace WELNOZOCapture.Tests
 {
-    /// <summary>J4 file list, J5 viewer, J8 save / discard / split, J9 treatments, through the form's own handlers; then their rules.</summary>
+    /// <summary>The file list, the viewer, save / discard / split and the treatments, through the form's own handlers; then their rules.</summary>
     public class ArquivosImagemTests : IDisposable
     {
         readonly CultureInfo cultura = Thread.CurrentThread.CurrentCulture;
@@ -182,7 +182,7 @@ namespace WELNOZOCapture.Tests
         // ---- the jobs ----
 
         [Fact]
-        public void J4_ListaDeArquivos_AbreSoltaExcluiEGerencia()
+        public void ListaDeArquivos_AbreSoltaExcluiEGerencia()
         {
             Apoio.Imagem(pasta, "a.jpg");
             Apoio.Imagem(pasta, "b.png", 300, 200);
@@ -242,7 +242,7 @@ namespace WELNOZOCapture.Tests
         }
 
         [Fact]
-        public void J5_Visualizador_MiniaturasRotulosZoomMoverSelecaoSoltarEExcluir()
+        public void Visualizador_MiniaturasRotulosZoomMoverSelecaoSoltarEExcluir()
         {
             Tiff("tres.tif", Folha(400, 300), Folha(200, 100, PF.Pixel8bppGrayscale), Folha(300, 150, PF.Pixel1bppIndexed));
             Abre();
@@ -309,7 +309,7 @@ namespace WELNOZOCapture.Tests
         }
 
         [Fact]
-        public void J8_GravaDescartaECriaArquivoComAPagina()
+        public void GravaDescartaECriaArquivoComAPagina()
         {
             string doc = Tiff("x.tif", Folha(400, 300), Folha(200, 100, PF.Pixel8bppGrayscale));
             Abre();
@@ -343,7 +343,7 @@ namespace WELNOZOCapture.Tests
         }
 
         [Fact]
-        public void J9_CadaTratamentoNumaPaginaComDesfazer_ETodasAsPaginas()
+        public void CadaTratamentoNumaPaginaComDesfazer_ETodasAsPaginas()
         {
             AtalaImage torta = new RotateCommand(3).Apply(Documento()).Image;
             Tiff("scan.tif", Documento(), torta, Folha(300, 200, PF.Pixel1bppIndexed));

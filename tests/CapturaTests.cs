@@ -9,7 +9,7 @@ using Xunit;
 
 namespace WELNOZOCapture.Tests
 {
-    /// <summary>J6 scan, J7 webcam photo, J11 OCR into an index field.</summary>
+    /// <summary>Scan, webcam photo and OCR into an index field.</summary>
     public class CapturaTests
     {
         static DocumentAnnotationViewer Viewer(frmDigitalizacao f) => Apoio.Campo<DocumentAnnotationViewer>(f, "imgView");
@@ -106,7 +106,7 @@ namespace WELNOZOCapture.Tests
         }
 
         [Fact]
-        public void J6_Digitalizar_PaginasResolucaoCorETiffGravado()
+        public void Digitalizar_PaginasResolucaoCorETiffGravado()
         {
             ComScanner(f =>
             {
@@ -150,7 +150,7 @@ namespace WELNOZOCapture.Tests
         }
 
         [Fact]
-        public void J6_Digitalizar_RecusaEscolhaFaltandoEIgnoraPaginaEmBranco()
+        public void Digitalizar_RecusaEscolhaFaltandoEIgnoraPaginaEmBranco()
         {
             ComScanner(f =>
             {
@@ -172,7 +172,7 @@ namespace WELNOZOCapture.Tests
         }
 
         [Fact]
-        public void J7_Fotografar_CapturaViraPaginaEFecharNaoAcrescenta()
+        public void Fotografar_CapturaViraPaginaEFecharNaoAcrescenta()
         {
             Apoio.Sessao();
             string envAntes = Environment.GetEnvironmentVariable("WELNOZO_WEBCAM");
@@ -229,7 +229,7 @@ namespace WELNOZOCapture.Tests
         }
 
         [Fact]
-        public void J11_Reconhecer_TextoInteiroERecusaDeNaoNumerico()
+        public void Reconhecer_TextoInteiroERecusaDeNaoNumerico()
         {
             string pasta = Apoio.Sessao();
             string arquivo = Path.Combine(pasta, "texto.png");

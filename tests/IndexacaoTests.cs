@@ -10,7 +10,7 @@ using Xunit;
 
 namespace WELNOZOCapture.Tests
 {
-    /// <summary>J10 index fields, J12 save and send, J13 upload; the rules of fbValidaIndices; cLogin.GetArvores's error path.</summary>
+    /// <summary>Index fields, save and send, upload; the rules of fbValidaIndices; cLogin.GetArvores's error path.</summary>
     public class IndexacaoTests
     {
         static T Ctl<T>(frmDigitalizacao f, string nome) where T : Control =>
@@ -81,7 +81,7 @@ namespace WELNOZOCapture.Tests
         }
 
         [Fact]
-        public void J10_CamposMontadosPorTipo_NumeradorEBotao()
+        public void CamposMontadosPorTipo_NumeradorEBotao()
         {
             ComForm(f => Preservando("campos.json", () =>
             {
@@ -146,7 +146,7 @@ namespace WELNOZOCapture.Tests
         }
 
         [Fact]
-        public void J12_GravarEnviar_PoeNaFila_TiraOArquivo_LimpaOuMantem()
+        public void GravarEnviar_PoeNaFila_TiraOArquivo_LimpaOuMantem()
         {
             ComForm(f =>
             {
@@ -223,7 +223,7 @@ namespace WELNOZOCapture.Tests
         }
 
         [Fact]
-        public void J13_Envio_EsvaziaAFila_OuGravaErroEnvio()
+        public void Envio_EsvaziaAFila_OuGravaErroEnvio()
         {
             ComForm(f =>
             {

@@ -7,11 +7,11 @@ using Xunit;
 
 namespace WELNOZOCapture.Tests
 {
-    /// <summary>J1 start, J2 log in, J3 main window, J14 panels and exit.</summary>
+    /// <summary>Start, log in, main window, panels and exit.</summary>
     public class ProgramaTests
     {
         [Fact]
-        public void J1_Inicio_CopiaArquivosPermitidosEAbreLogin()
+        public void Inicio_CopiaArquivosPermitidosEAbreLogin()
         {
             string origem = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(origem);
@@ -50,7 +50,7 @@ namespace WELNOZOCapture.Tests
         }
 
         [Fact]
-        public void J2_Login_RecusaVazioESenhaErradaEAbreAJanelaPrincipal()
+        public void Login_RecusaVazioESenhaErradaEAbreAJanelaPrincipal()
         {
             Apoio.Sessao();
             string baseDir = Path.Combine(Apoio.PastaBase, "login") + Path.DirectorySeparatorChar;
@@ -96,7 +96,7 @@ namespace WELNOZOCapture.Tests
         }
 
         [Fact]
-        public void J3_JanelaPrincipal_ListaArvoresFiltrosEEstabelecimentoUnico()
+        public void JanelaPrincipal_ListaArvoresFiltrosEEstabelecimentoUnico()
         {
             string baseSessao = Apoio.Sessao();
             Apoio.Imagem(global.gsDirArquivos, "a.png");
@@ -144,7 +144,7 @@ namespace WELNOZOCapture.Tests
                 ? new[] { n } : n.Nodes.Cast<TreeNode>().SelectMany(Folhas);
 
         [Fact]
-        public void J14_PaineisESair()
+        public void PaineisESair()
         {
             Apoio.Sessao();
             var f = new frmDigitalizacao();
