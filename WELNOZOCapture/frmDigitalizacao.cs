@@ -28,9 +28,9 @@ namespace _WELNOZO_Capture
 {
     public partial class frmDigitalizacao : Form
     {
-        TreeNode _dscItem = null;
+        TreeNode _ultimoNoExibido = null;
         int _countTiposDocumentos = 0;
-        int _contEstebelecimento = 0;
+        int _contEstabelecimento = 0;
         int giQtdTotalArquivos = 0;
         int giTotalBytesEnviados = 0;
 
@@ -280,7 +280,7 @@ namespace _WELNOZO_Capture
             }
 
             trvArvoreOrganizacional.Nodes.Clear();
-            _contEstebelecimento = 0;
+            _contEstabelecimento = 0;
             trvArvoreOrganizacional.BeginUpdate();
 
             // With no items, the user is warned and loading stops, leaving the tree empty.
@@ -320,8 +320,8 @@ namespace _WELNOZO_Capture
 
                         // Counts the establishment nodes that pass the filter and keeps the last
                         // one. If exactly one is shown, it is selected automatically further down.
-                        _contEstebelecimento++;
-                        this._dscItem = nodeMaster;
+                        _contEstabelecimento++;
+                        this._ultimoNoExibido = nodeMaster;
                     }
                 }
 
@@ -347,10 +347,10 @@ namespace _WELNOZO_Capture
             // Keeps the selected node highlighted while focus is on another control.
             trvArvoreOrganizacional.HideSelection = false;
 
-            //Caso apenas seja mostrado um nó estebelecimento, este se torna selecionado
-            if (this._contEstebelecimento == 1)
+            //Caso apenas seja mostrado um nó estabelecimento, este se torna selecionado
+            if (this._contEstabelecimento == 1)
             {
-                trvArvoreOrganizacional.SelectedNode = this._dscItem;
+                trvArvoreOrganizacional.SelectedNode = this._ultimoNoExibido;
                 trvArvoreOrganizacional.SelectedNode.BackColor = Color.CornflowerBlue;
                 trvArvoreOrganizacional.SelectedNode.ForeColor = Color.White;
             }
@@ -360,7 +360,8 @@ namespace _WELNOZO_Capture
         /// <summary>
         /// Recursive builder for one level of the organisational tree. It uses the same rules as
         /// the top level: folders always appear and recurse, and leaves appear only when they match
-        /// the filter. Every shown leaf bumps _contEstebelecimento and becomes _dscItem.
+        /// the filter. Every shown leaf bumps _contEstabelecimento and becomes
+        /// _ultimoNoExibido.
         /// </summary>
         public void CarregaTrvArvoreOrganizacional(TreeNode nodeMaster, List<ArvoreOrganizacional> itens)
         {
@@ -387,8 +388,8 @@ namespace _WELNOZO_Capture
                         node2.SelectedImageIndex = 1;
                         node2.Tag = item;
 
-                        _contEstebelecimento++;
-                        this._dscItem = node2;
+                        _contEstabelecimento++;
+                        this._ultimoNoExibido = node2;
                     }
                 }
 
@@ -429,7 +430,7 @@ namespace _WELNOZO_Capture
                     nodeMaster.SelectedImageIndex = 0;
                     nodeMaster.Tag = item;
 
-                    CarregatrvArvoreDocumental(nodeMaster, item.Itens.ToList());
+                    CarregaTrvArvoreDocumental(nodeMaster, item.Itens.ToList());
                 }
                 else
                 {
@@ -440,11 +441,11 @@ namespace _WELNOZO_Capture
                         nodeMaster.Tag = item;
                         nodeMaster.SelectedImageIndex = 1;
 
-                        // Document-type leaves update the same _dscItem field that the
+                        // Document-type leaves update the same _ultimoNoExibido field that the
                         // organisational tree uses, so after both trees load it holds whichever
                         // tree was filled last.
                         _countTiposDocumentos++;
-                        this._dscItem = nodeMaster;
+                        this._ultimoNoExibido = nodeMaster;
 
                     }
                 }
@@ -466,7 +467,7 @@ namespace _WELNOZO_Capture
             trvArvoreDocumental.HideSelection = false;
         }
 
-        private void CarregatrvArvoreDocumental(TreeNode nodeMaster, List<ArvoreDocumental> itens)
+        private void CarregaTrvArvoreDocumental(TreeNode nodeMaster, List<ArvoreDocumental> itens)
         {
             foreach (ArvoreDocumental item in itens)
             {
@@ -480,7 +481,7 @@ namespace _WELNOZO_Capture
                     node2.SelectedImageIndex = 0;
                     node2.Tag = item;
 
-                    CarregatrvArvoreDocumental(node2, item.Itens.ToList());
+                    CarregaTrvArvoreDocumental(node2, item.Itens.ToList());
                 }
                 else
                 {
@@ -495,7 +496,7 @@ namespace _WELNOZO_Capture
                         node2.Tag = item;
 
                         _countTiposDocumentos++;
-                        this._dscItem = node2;
+                        this._ultimoNoExibido = node2;
                     }
                 }
 
@@ -532,10 +533,10 @@ namespace _WELNOZO_Capture
                     nodeMaster.SelectedImageIndex = 1;
 
                     // The process list is flat, with no folders. Each match increments
-                    // _countTiposDocumentos and overwrites _dscItem, the same fields the
+                    // _countTiposDocumentos and overwrites _ultimoNoExibido, the same fields the
                     // documental tree uses.
                     _countTiposDocumentos++;
-                    this._dscItem = nodeMaster;
+                    this._ultimoNoExibido = nodeMaster;
 
                     trvArvoreProcessos.Nodes.Add(nodeMaster);
                 }
