@@ -38,7 +38,7 @@ namespace _WELNOZO_Capture
             // Cleared first so that every early return leaves the caller with empty metadata.
             sJson = "";
 
-            string variavelvaloresxml = "";
+            string sValoresCampos = "";
             Int64 iCodProcessoSelecionado = 0;
             int iCodTipoDocumento = 0;
 
@@ -56,8 +56,7 @@ namespace _WELNOZO_Capture
                 return bRetorno;
             }
 
-            Int64 iCodEstabelecimento = 0;
-            iCodEstabelecimento = (Int64)((ArvoreOrganizacional)trvArvoreOrganizacional.SelectedNode.Tag).CodEstabelecimento;
+            Int64 iCodEstabelecimento = (Int64)((ArvoreOrganizacional)trvArvoreOrganizacional.SelectedNode.Tag).CodEstabelecimento;
 
             if (!bProcesso)
             {
@@ -218,18 +217,13 @@ namespace _WELNOZO_Capture
                             if (sValorSemMascara.Trim().Length != 11)
                             {
                                 MessageBox.Show("O campo " + cp.DscLabelCampo + " deve conter 11 dígitos.", "Mensagem", MessageBoxButtons.OK);
-                                if ((cp.DscMascara != "" ? ((MaskedTextBox)txt).Focus() : ((TextBox)txt).Focus()))
-                                {
-                                    bRetorno = false;
-                                }
-                                // Refused whether or not the field could take focus (a hidden
-                                // panel cannot); leaves the field loop before bRetorno = true.
+                                txt.Focus();
                                 bRetorno = false;
                                 break;
                             }
                             else
                             {
-                                variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sValorCampo) + "},";
+                                sValoresCampos += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sValorCampo) + "},";
                             }
                         }
                         else if (cp.DscMascara.ToLower() == "cnpj" & sValorSemMascara.Trim() != "")
@@ -237,16 +231,13 @@ namespace _WELNOZO_Capture
                             if (sValorSemMascara.Trim().Length != 14)
                             {
                                 MessageBox.Show("O campo " + cp.DscLabelCampo + " deve conter 14 dígitos.", "Mensagem", MessageBoxButtons.OK);
-                                if ((cp.DscMascara != "" ? ((MaskedTextBox)txt).Focus() : ((TextBox)txt).Focus()))
-                                {
-                                    bRetorno = false;
-                                }
+                                txt.Focus();
                                 bRetorno = false;
                                 break;
                             }
                             else
                             {
-                                variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sValorCampo) + "},";
+                                sValoresCampos += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sValorCampo) + "},";
                             }
                         }
                         else if (cp.DscMascara.ToLower() == "cpf_cnpj" & sValorSemMascara.Trim() != "")
@@ -256,21 +247,18 @@ namespace _WELNOZO_Capture
                             if ((sValorSemMascara.Trim().Length != 11) & (sValorSemMascara.Trim().Length != 14))
                             {
                                 MessageBox.Show("O campo " + cp.DscLabelCampo + " deve conter 11 dígitos se for CPF ou 14 dígitos se for CNPJ.", "Mensagem", MessageBoxButtons.OK);
-                                if ((cp.DscMascara != "" ? ((MaskedTextBox)txt).Focus() : ((TextBox)txt).Focus()))
-                                {
-                                    bRetorno = false;
-                                }
+                                txt.Focus();
                                 bRetorno = false;
                                 break;
                             }
                             else
                             {
-                                variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sValorCampo) + "},";
+                                sValoresCampos += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sValorCampo) + "},";
                             }
                         }
                         else if (sValorSemMascara.Trim() != "")
                         {
-                            variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sValorCampo) + "},";
+                            sValoresCampos += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sValorCampo) + "},";
                         }
                     }
                     else if (cp.CodTipoCampo.ToLower() == "v")
@@ -286,21 +274,21 @@ namespace _WELNOZO_Capture
                             {
                                 MessageBox.Show("O campo " + cp.DscLabelCampo + " é obrigatório.", "Mensagem", MessageBoxButtons.OK);
                                 bRetorno = false;
-                                ((CurrencyTextBox)txt).Focus();
+                                txt.Focus();
                                 break;
                             }
                             else if (sMoedaCampo.Trim() != "")
                             {
                                 // The value is written with invariant-style formatting to two
                                 // places, so "1.234,5" in a pt-BR culture goes out as "1234.50".
-                                variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": \"" + dValor.ToString("F2", new System.Globalization.CultureInfo("en-US")) + "\"},";
+                                sValoresCampos += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": \"" + dValor.ToString("F2", new System.Globalization.CultureInfo("en-US")) + "\"},";
                             }
                         }
                         else
                         {
                             MessageBox.Show("O campo " + cp.DscLabelCampo + " quando preenchido deve ter um valor válido.", "Mensagem", MessageBoxButtons.OK);
                             bRetorno = false;
-                            ((CurrencyTextBox)txt).Focus();
+                            txt.Focus();
                             break;
                         }
                     }
@@ -314,7 +302,7 @@ namespace _WELNOZO_Capture
                         {
                             MessageBox.Show("O campo " + cp.DscLabelCampo + " é obrigatório.", "Mensagem", MessageBoxButtons.OK);
                             bRetorno = false;
-                            ((MaskedTextBox)txt).Focus();
+                            txt.Focus();
                             break;
                         }
                         else if (sValorSemMascara.Trim() != "")
@@ -326,13 +314,13 @@ namespace _WELNOZO_Capture
                             {
                                 MessageBox.Show("O campo " + cp.DscLabelCampo + " deve ser uma data válida.", "Mensagem", MessageBoxButtons.OK);
                                 bRetorno = false;
-                                ((MaskedTextBox)txt).Focus();
+                                txt.Focus();
                                 break;
                             }
                             else
                             {
                                 // The raw masked text is sent, not a normalised date.
-                                variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sData) + "},";
+                                sValoresCampos += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sData) + "},";
                             }
                         }
                     }
@@ -346,12 +334,12 @@ namespace _WELNOZO_Capture
                         {
                             MessageBox.Show("O campo " + cp.DscLabelCampo + " é obrigatório.", "Mensagem", MessageBoxButtons.OK);
                             bRetorno = false;
-                            ((DecimalTextBox)txt).Focus();
+                            txt.Focus();
                             break;
                         }
                         else if (sValorSemMascara.Trim() != "")
                         {
-                            variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sDecimal) + "},";
+                            sValoresCampos += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sDecimal) + "},";
                         }
                     }
                     else if (cp.CodTipoCampo.ToLower() == "l")
@@ -364,7 +352,7 @@ namespace _WELNOZO_Capture
                         {
                             MessageBox.Show("O campo " + cp.DscLabelCampo + " é obrigatório.", "Mensagem", MessageBoxButtons.OK);
                             bRetorno = false;
-                            ((ComboBox)txt).Focus();
+                            txt.Focus();
                             break;
                         }
                         else if (sValorCampo.Trim() != "" & (sValorCampo.Trim().ToLower() != "-- selecione --"))
@@ -373,7 +361,7 @@ namespace _WELNOZO_Capture
                             // is written without quotes, so CodLista must be numeric for the text
                             // to parse.
                             string sCodItemLista = ((ComboBox)txt).SelectedValue.ToString();
-                            variavelvaloresxml += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sValorCampo) + ", CodLista: " + sCodItemLista + "},";
+                            sValoresCampos += "{\"NomCampo\":\"" + cp.NomCampo + "\", \"Valor\": " + JsonConvert.ToString(sValorCampo) + ", CodLista: " + sCodItemLista + "},";
                         }
                     }
                 }
@@ -382,17 +370,17 @@ namespace _WELNOZO_Capture
                 bRetorno = true;
             }
 
-            if (bProcesso & variavelvaloresxml == "")
+            if (bProcesso & sValoresCampos == "")
             {
                 MessageBox.Show("Campos obrigatórios (em vermelho) devem ser preenchidos.", "Mensagem", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
 
-            if (variavelvaloresxml != "")
+            if (sValoresCampos != "")
             {
                 // Drops the trailing comma left by the last entry before the array is closed.
-                variavelvaloresxml = variavelvaloresxml.Remove(variavelvaloresxml.Length - 1);
-                sJson += "\"campos\":[" + variavelvaloresxml + "]}";
+                sValoresCampos = sValoresCampos.Remove(sValoresCampos.Length - 1);
+                sJson += "\"campos\":[" + sValoresCampos + "]}";
             }
             else
             {
@@ -451,18 +439,18 @@ namespace _WELNOZO_Capture
         private void imgView_DragDrop(object sender, System.Windows.Forms.DragEventArgs e) {
 
             if (e.Data.GetDataPresent(DataFormats.FileDrop)) {
-                string[] TreeOfArquivos;
+                string[] aArquivos;
                 string sArquivosRejeitados = "";
-                bool bExistAnnotation = false;
+                bool bExistePagina = false;
                 if (imgView.ThumbnailControl.Items.Count > 0) {
-                    bExistAnnotation = true;
+                    bExistePagina = true;
                 }
                 // Checking the whole drop before adding anything keeps the wait cursor set only
                 // while pages are being added.
-                TreeOfArquivos = (string[])e.Data.GetData(DataFormats.FileDrop);
-                if (bExistAnnotation) {
+                aArquivos = (string[])e.Data.GetData(DataFormats.FileDrop);
+                if (bExistePagina) {
                     this.Cursor = Cursors.WaitCursor;
-                    foreach (string sArquivo in TreeOfArquivos) {
+                    foreach (string sArquivo in aArquivos) {
                         // Files with other extensions are not added. They are listed together in
                         // one warning after the loop.
                         if (fbExtensaoPermitida(sArquivo.GetExtensaoArquivo())) {
@@ -611,14 +599,12 @@ namespace _WELNOZO_Capture
 
 
         private void prGetArquivos() {
-            int iTotal;
             foreach (string arquivo in Directory.GetFiles(@global.gsDirArquivos, "*.*")) {
                 if (fbExtensaoPermitida(arquivo.GetExtensaoArquivo())) {
                     prAddListView(arquivo.NomeArquivoComExtensao());
                 }
             }
-            iTotal = lvArquivos.Items.Count;
-            lblQtdArquivos.Text = iTotal.ToString();
+            lblQtdArquivos.Text = lvArquivos.Items.Count.ToString();
         }
 
         /// <summary>
@@ -631,7 +617,6 @@ namespace _WELNOZO_Capture
                 sExtensao == "png" |
                 sExtensao == "tif" |
                 sExtensao == "tiff" |
-                sExtensao == "jpg" |
                 sExtensao == "jpeg" |
                 sExtensao == "bmp" |
                 sExtensao == "gif") {
@@ -791,9 +776,9 @@ namespace _WELNOZO_Capture
 
         private void btnDigitalizar_Click(object sender, EventArgs e) {
 
-            frmConfigDigitalizar format = new frmConfigDigitalizar();
-            format.ShowDialog();
-            if (format.DialogResult == DialogResult.OK) {
+            frmConfigDigitalizar frmConfig = new frmConfigDigitalizar();
+            frmConfig.ShowDialog();
+            if (frmConfig.DialogResult == DialogResult.OK) {
                 // The "uma"/"todas" setting chooses single-page or whole-feeder mode. Any other
                 // value means the scanner was never set up.
                 if (Properties.Settings.Default.myPaginas.ToLower() == "uma") {
@@ -809,7 +794,7 @@ namespace _WELNOZO_Capture
                     MessageBox.Show("Escolha as configurações do scanner antes", "MENSAGEM", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
-            format.Dispose();
+            frmConfig.Dispose();
         }
 
         private void btnGravar_Click(object sender, EventArgs e) {
