@@ -185,7 +185,6 @@ namespace _WELNOZO_Capture
                             {
                                 cdT.MaxLength = tam;
                             }
-                            tam = 0;
                         }
                         cdT.Enter += new EventHandler(txt_Enter);
                         cdT.Leave += new EventHandler(txt_Leave);
@@ -365,8 +364,8 @@ namespace _WELNOZO_Capture
                 wc.Headers[HttpRequestHeader.ContentType] = "application/json;charset=utf-8";
                 dynamic retorno_rest = Newtonsoft.Json.JsonConvert.DeserializeObject(wc.DownloadString(requestUri));
 
-                long reterno = 0;
-                if (long.TryParse(retorno_rest.ToString(), out reterno))
+                long lNumero = 0;
+                if (long.TryParse(retorno_rest.ToString(), out lNumero))
                 {
                     retorno = retorno_rest.ToString();
                 }
@@ -609,11 +608,11 @@ namespace _WELNOZO_Capture
                     coder.Mode = PdfCompressionMode.Flate;
 
                     imgView.Save(filePdf, coder);
-                    byte[] HashCode = new byte[0];
+                    byte[] bConteudoPdf = new byte[0];
                     string resultado = "";
-                    if (util.fbLeArquivoByte(filePdf, ref HashCode, ref resultado))
+                    if (util.fbLeArquivoByte(filePdf, ref bConteudoPdf, ref resultado))
                     {
-                        string base64String = Convert.ToBase64String(HashCode);
+                        string base64String = Convert.ToBase64String(bConteudoPdf);
 
                         // The index text holds the literal placeholder byte[], which is replaced
                         // here with the quoted base64 of the PDF.
@@ -655,11 +654,6 @@ namespace _WELNOZO_Capture
                 {
                     MessageBox.Show("Exceção ao gerar arquivo final.\n" + ex.Message, "ERRO", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
-                finally
-                {
-                    coder = null;
-                }
-                
             }
         }
     }
