@@ -18,7 +18,7 @@ namespace _WELNOZO_Capture
         //procedimento para gravar o arquivo
         private void prGravaArquivoAtual(bool bExibeMensagemConfirmacao)
         {
-            bool blnAux = true;
+            bool bArquivoExistente = true;
             // The wait cursor covers the whole save, and every exit path restores it.
             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
@@ -31,7 +31,7 @@ namespace _WELNOZO_Capture
                 // same name. The name is kept once the save succeeds, so later saves of this page
                 // take the replace path below.
                 gsNomeArquivoAtual = DateTime.Now.ToString("yyyyMMdd-HHmmss") + "-0001" + ".tif";
-                blnAux = false;
+                bArquivoExistente = false;
             }
 
             string sNomeArquivoTemp = global.gsDirTemp + gsNomeArquivoAtual;
@@ -45,7 +45,7 @@ namespace _WELNOZO_Capture
             try
             {
                 
-                if (blnAux == false)
+                if (bArquivoExistente == false)
                 {
                     // A new page goes straight into the files folder, since there is nothing to
                     // replace yet.
@@ -88,7 +88,7 @@ namespace _WELNOZO_Capture
             catch (Exception e)
             {
                 // A failed first save leaves no name, so the next save creates and lists the file.
-                if (blnAux == false)
+                if (bArquivoExistente == false)
                 {
                     gsNomeArquivoAtual = "";
                 }
@@ -286,7 +286,6 @@ namespace _WELNOZO_Capture
                     finally
                     {
                         this.Cursor = System.Windows.Forms.Cursors.Default;
-                        cmd = null;
                     }
                 }
                 else
@@ -354,7 +353,6 @@ namespace _WELNOZO_Capture
                     finally
                     {
                         this.Cursor = System.Windows.Forms.Cursors.Default;
-                        bcmd = null;
                     }
                 }
                 else
