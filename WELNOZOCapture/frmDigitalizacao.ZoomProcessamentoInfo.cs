@@ -172,19 +172,19 @@ namespace _WELNOZO_Capture
                         }
                         else if (Comando == Comando.ConverterGray)
                         {
-                            Atalasoft.Imaging.ImageProcessing.ChangePixelFormatCommand oCp;
-                            oCp = new Atalasoft.Imaging.ImageProcessing.ChangePixelFormatCommand();
+                            Atalasoft.Imaging.ImageProcessing.ChangePixelFormatCommand grayCommand;
+                            grayCommand = new Atalasoft.Imaging.ImageProcessing.ChangePixelFormatCommand();
 
                             // Skips pages that are already 8-bit grayscale as well as unsupported
                             // formats. Both are added back unchanged.
-                            if (!oCp.IsPixelFormatSupported(pgImage.PixelFormat) | pgImage.PixelFormat.Equals(Atalasoft.Imaging.PixelFormat.Pixel8bppGrayscale))
+                            if (!grayCommand.IsPixelFormatSupported(pgImage.PixelFormat) | pgImage.PixelFormat.Equals(Atalasoft.Imaging.PixelFormat.Pixel8bppGrayscale))
                             {
                                 imgView.Add(pgImage, "", "");
                             }
                             else
                             {
-                                oCp.NewPixelFormat = Atalasoft.Imaging.PixelFormat.Pixel8bppGrayscale;
-                                imgView.Add(oCp.Apply(pgImage).Image, "", "");
+                                grayCommand.NewPixelFormat = Atalasoft.Imaging.PixelFormat.Pixel8bppGrayscale;
+                                imgView.Add(grayCommand.Apply(pgImage).Image, "", "");
                             }
                         }
                         else if (Comando == Comando.Endireitar)
@@ -358,14 +358,14 @@ namespace _WELNOZO_Capture
                         }
                         else if (Comando == Comando.CorrecaoCores)
                         {
-                            Atalasoft.Imaging.ImageProcessing.Effects.AutoColorCommand cCommand = new Atalasoft.Imaging.ImageProcessing.Effects.AutoColorCommand();
-                            if (!cCommand.IsPixelFormatSupported(pgImage.PixelFormat))
+                            Atalasoft.Imaging.ImageProcessing.Effects.AutoColorCommand colorCommand = new Atalasoft.Imaging.ImageProcessing.Effects.AutoColorCommand();
+                            if (!colorCommand.IsPixelFormatSupported(pgImage.PixelFormat))
                             {
                                 imgView.Add(pgImage, "", "");
                             }
                             else
                             {
-                                imgView.Add(cCommand.Apply(pgImage).Image, "", "");
+                                imgView.Add(colorCommand.Apply(pgImage).Image, "", "");
                             }
                         }
                         else if (Comando == Comando.CorrecaoNiveis)
@@ -421,7 +421,6 @@ namespace _WELNOZO_Capture
             }
             lblQtdPaginas.Text = imgView.ThumbnailControl.Items.Count.ToString();
 
-            int corImg = imgView.ImageControl.Image.ColorDepth;
             var pF = imgView.ImageControl.Image.PixelFormat;
             // Pixel formats not listed below leave the color mode label with its previous text and
             // colors.
@@ -553,7 +552,6 @@ namespace _WELNOZO_Capture
                     // Keeps the total for the upload worker's progress. The bar and byte counter
                     // start at zero before the worker is launched.
                     giQtdTotalArquivos = sFilesList.Count;
-                    sFilesList = null;
                     // Atualiza o label com o totalizador da fila
                     pBarEnvio.Visible = true;
                     pBarEnvio.Value = 0;
