@@ -132,11 +132,11 @@ namespace _WELNOZO_Capture
 
                                         // Only the index JSON is the request body; the token goes
                                         // in the query string.
-                                        dynamic lsRetornoPost = JsonConvert.DeserializeObject(loWb.UploadString(lsUrl + "?token=" + loToken, "POST", lsJsonInd));
+                                        dynamic loRetornoPost = JsonConvert.DeserializeObject(loWb.UploadString(lsUrl + "?token=" + loToken, "POST", lsJsonInd));
 
                                         // An empty or whitespace Error field counts as success;
                                         // any text there is logged as a server failure.
-                                        if (String.IsNullOrWhiteSpace(lsRetornoPost.Error.ToString()))
+                                        if (String.IsNullOrWhiteSpace(loRetornoPost.Error.ToString()))
                                         {
                                             // On success the document, its index and its signature
                                             // are all removed, together with any earlier error
@@ -151,7 +151,7 @@ namespace _WELNOZO_Capture
                                         {
                                             string lsArqErro = global.gsFilaEnvio + lsNomeArq + ".erroenvio";
                                             string lsMsgErro = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + " - Falha no envio (comunicação/servidor)" + Environment.NewLine +
-                                                lsRetornoPost.Error.ToString();
+                                                loRetornoPost.Error.ToString();
                                             string lsRetErro = "";
 
                                             // The error log is rewritten on each failed pass, and
@@ -195,13 +195,11 @@ namespace _WELNOZO_Capture
             pBarEnvio.Value = e.ProgressPercentage;
             pBarEnvio.Text = "Arquivo " + e.ProgressPercentage.ToString() + " / " + giQtdTotalArquivos.ToString();
             // Integer division drops the remainder, so for example 1500 bytes shows as 1 KB.
-            lblBytes.Text = Math.Truncate(Convert.ToDecimal(giTotalBytesEnviados / 1024)).ToString() + " KB";
+            lblBytes.Text = (giTotalBytesEnviados / 1024).ToString() + " KB";
         }
 
         private void bwEnviaDocs_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            var error = e.Error;
-
             pBarEnvio.Visible = false;
             lblBytes.Visible = false;
             lblBytes.Text = "0 kb";
@@ -352,11 +350,11 @@ namespace _WELNOZO_Capture
             // DoEvents repaints the cleared controls before the blocking download below.
             Application.DoEvents();
 
-            string liProcesso = ((TiposProcesso)e.Node.Tag).CodTipoProcesso.ToString();
+            string lsProcesso = ((TiposProcesso)e.Node.Tag).CodTipoProcesso.ToString();
 
             using (WebClient wc = new WebClient())
             {
-                string lsUrl = string.Format("{0}Api/Helper/ConsultarTiposDocumentos/{1}", global.gsExternalBaseURL, liProcesso);
+                string lsUrl = string.Format("{0}Api/Helper/ConsultarTiposDocumentos/{1}", global.gsExternalBaseURL, lsProcesso);
                 wc.Headers[HttpRequestHeader.ContentType] = "application/json;charset=utf-8";
                 // The request runs on the UI thread, so the form does not respond until the server
                 // answers.
@@ -369,11 +367,11 @@ namespace _WELNOZO_Capture
             {
                 // Clicking the selected organizational node again in code reloads the process grid
                 // for the newly chosen process type.
-                TreeNodeMouseClickEventArgs argse = new TreeNodeMouseClickEventArgs(trvArvoreOrganizacional.SelectedNode,
+                TreeNodeMouseClickEventArgs loArgs = new TreeNodeMouseClickEventArgs(trvArvoreOrganizacional.SelectedNode,
                     MouseButtons.Left, 1, trvArvoreOrganizacional.SelectedNode.Bounds.X,
                     trvArvoreOrganizacional.SelectedNode.Bounds.Y);
 
-                trvArvoreOrganizacional_NodeMouseClick(this, argse);
+                trvArvoreOrganizacional_NodeMouseClick(this, loArgs);
             }
         }
 
@@ -387,11 +385,11 @@ namespace _WELNOZO_Capture
             foreach (dynamic tpDoc in obj.TiposDocumentos)
             {
 
-                ComboboxItem ScriptItem = new ComboboxItem();
-                ScriptItem.Text = tpDoc.DscTipoDocumento;
-                ScriptItem.Value = tpDoc.CodTipoDocumento;
+                ComboboxItem loItem = new ComboboxItem();
+                loItem.Text = tpDoc.DscTipoDocumento;
+                loItem.Value = tpDoc.CodTipoDocumento;
 
-                cbTpDocsProcessos.Items.Add(ScriptItem);
+                cbTpDocsProcessos.Items.Add(loItem);
             }
         }
 
@@ -399,9 +397,9 @@ namespace _WELNOZO_Capture
         {
             pnIndicesProcessos.Controls.Clear();
             // Throws when no item is selected or the value is not an integer.
-            string liTpDocumento = (cbTpDocsProcessos.SelectedItem as solveNor.ComboboxItem).Value.ToString();
+            string lsTpDocumento = (cbTpDocsProcessos.SelectedItem as solveNor.ComboboxItem).Value.ToString();
 
-            prMontaCampos(Int32.Parse(liTpDocumento), ref pnIndicesProcessos);
+            prMontaCampos(Int32.Parse(lsTpDocumento), ref pnIndicesProcessos);
 
             btnGravarEnviar.ImageIndex = 1;
             btnGravarEnviar.Text = "Publicar Documento";
