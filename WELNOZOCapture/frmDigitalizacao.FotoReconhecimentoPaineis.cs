@@ -22,7 +22,7 @@ namespace _WELNOZO_Capture
     {
         private void btnRemoverPaginasBranco_Click(object sender, System.EventArgs e)
         {
-            System.Int32 i;
+            int i;
             if (imgView.ThumbnailControl.Items.Count > 0)
             {
                 if (MessageBox.Show("Isso irá eliminar automaticamente as páginas em branco deste documento.\nEsta operação não poderá ser desfeita, confirma?", "CONFIRMAÇÃO", MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
@@ -71,7 +71,7 @@ namespace _WELNOZO_Capture
                         // page 5 into 4 and remove the wrong page.
                         for (i = ArrPaginasEmBranco.Count - 1; i >= 0; i--)
                         {
-                            imgView.RemoveAt((System.Int32)ArrPaginasEmBranco[i]);
+                            imgView.RemoveAt((int)ArrPaginasEmBranco[i]);
                         }
                         lblQtdPaginas.Text = imgView.ThumbnailControl.Items.Count.ToString();
                         this.Cursor = Cursors.Default;
@@ -99,8 +99,8 @@ namespace _WELNOZO_Capture
             // Cleared first, so closing the webcam dialog without a photo leaves it empty. A name
             // from an earlier capture is then not imported again.
             global.gsNomeFotoWebcam = "";
-            frmWebcam frmWebcam = new frmWebcam();
-            frmWebcam.ShowDialog();
+            frmWebcam frmFoto = new frmWebcam();
+            frmFoto.ShowDialog();
 
             if (global.gsNomeFotoWebcam != "")
             {
@@ -118,7 +118,7 @@ namespace _WELNOZO_Capture
                     System.Windows.Forms.MessageBox.Show("Falha ao recuperar a imagem (não localizada).\nPor favor, tente novamente.", "MENSAGEM", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }
-            frmWebcam.Dispose();
+            frmFoto.Dispose();
         }
 
         private void frmDigitalizacao_KeyDown(object sender, KeyEventArgs e)
@@ -267,7 +267,7 @@ namespace _WELNOZO_Capture
         }
         private void mnuViewerIndices_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            String sNomeCampo = e.ClickedItem.Name.ToString();
+            String sNomeCampo = e.ClickedItem.Name;
 
             // Recognition needs a selected area of the image. Without one, nothing is changed.
             if (imgView.ImageControl.Selection == null)
@@ -278,7 +278,7 @@ namespace _WELNOZO_Capture
             this.Cursor = Cursors.WaitCursor;
             try
             {
-                RectangleF rect = new RectangleF(imgView.ImageControl.Selection.Bounds.X, imgView.ImageControl.Selection.Bounds.Y, imgView.ImageControl.Selection.Bounds.Width, (float)imgView.ImageControl.Selection.Bounds.Height);
+                RectangleF rect = new RectangleF(imgView.ImageControl.Selection.Bounds.X, imgView.ImageControl.Selection.Bounds.Y, imgView.ImageControl.Selection.Bounds.Width, imgView.ImageControl.Selection.Bounds.Height);
 
                 AtalaImage imgOriginalReconhecimento;
                 String sValorReconhecido = "";
@@ -453,27 +453,27 @@ namespace _WELNOZO_Capture
             try
             {
                 //CORTAR A IMAGEM
-                Atalasoft.Imaging.ImageProcessing.CropCommand comand = new Atalasoft.Imaging.ImageProcessing.CropCommand();
+                Atalasoft.Imaging.ImageProcessing.CropCommand cropCommand = new Atalasoft.Imaging.ImageProcessing.CropCommand();
                 // The casts drop fractional parts, so a selection at X 10.7 with width 50.9 crops
                 // from 10 with width 50.
-                comand.CropRect = new Rectangle((int)rect.X, (int)rect.Y, (int)rect.Width, (int)rect.Height);
-                comand.ApplyToAnyPixelFormat = true;
+                cropCommand.CropRect = new Rectangle((int)rect.X, (int)rect.Y, (int)rect.Width, (int)rect.Height);
+                cropCommand.ApplyToAnyPixelFormat = true;
 
-                Atalasoft.Imaging.ImageProcessing.ImageResults Results = comand.Apply(imgProcessar);
+                Atalasoft.Imaging.ImageProcessing.ImageResults results = cropCommand.Apply(imgProcessar);
 
                 //CASO A IMAGEM SELECIONADA NÃO ESTIVER EM PRETO E BRANCO, CONVERTE ELA NA HORA
-                if (Results.Image.PixelFormat != Atalasoft.Imaging.PixelFormat.Pixel1bppIndexed)
+                if (results.Image.PixelFormat != Atalasoft.Imaging.PixelFormat.Pixel1bppIndexed)
                 {
-                    Atalasoft.Imaging.ImageProcessing.Document.BinarizeCommand BinarizeCmd = new Atalasoft.Imaging.ImageProcessing.Document.BinarizeCommand();
-                    BinarizeCmd.BinarizationMethod = Atalasoft.Imaging.ImageProcessing.Document.BinarizeMethod.Contrast;
-                    AtalaImage imgRecortada = Results.Image;
-                    Results = BinarizeCmd.Apply(imgRecortada);
+                    Atalasoft.Imaging.ImageProcessing.Document.BinarizeCommand binarizeCommand = new Atalasoft.Imaging.ImageProcessing.Document.BinarizeCommand();
+                    binarizeCommand.BinarizationMethod = Atalasoft.Imaging.ImageProcessing.Document.BinarizeMethod.Contrast;
+                    AtalaImage imgRecortada = results.Image;
+                    results = binarizeCommand.Apply(imgRecortada);
                     imgRecortada.Dispose();
-                    return Results.Image;
+                    return results.Image;
                 }
                 else
                 {
-                    return Results.Image;
+                    return results.Image;
                 }
 
             }
