@@ -50,7 +50,6 @@ namespace solveNor
         public static Int32 fiGetFileSize(string sNomeArquivo)
         {
             Int32 iRetorno = 0;
-            iRetorno = 0;
             if (File.Exists(sNomeArquivo))
             {
                 try
@@ -236,11 +235,11 @@ namespace solveNor
         /// <returns>Conteúdo do caminho passado no parametro</returns>
         public static string fsLeNoXML(XmlDocument xml, string sCaminho)
         {
-            XmlNode iRetorno = null;
-            iRetorno = xml.SelectSingleNode(sCaminho);
-            if (iRetorno != null)
+            XmlNode noRetorno = null;
+            noRetorno = xml.SelectSingleNode(sCaminho);
+            if (noRetorno != null)
             {
-                return iRetorno.InnerText;
+                return noRetorno.InnerText;
             }
             return "";
         }
@@ -283,9 +282,6 @@ namespace solveNor
             catch (Exception exErro)
             {
                 sErro = "Falha ao gravar arquivo. " + exErro.Message;
-            }
-            finally
-            {
             }
 
             return bRetorno;
