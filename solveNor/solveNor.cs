@@ -48,8 +48,8 @@ namespace solveNor
                 string url = string.Format("{0}Api/Helper/{1}/{2}/{3}", ExternalBaseURL, ponto, CodigoDocumento, CodigoEmpresa);
 
                 wb.Headers[HttpRequestHeader.ContentType] = "application/json;charset=utf-8";
-                string t = wb.DownloadString(url);
-                ConjuntoIndices = cRetIndices.FromJson(t);
+                string json = wb.DownloadString(url);
+                ConjuntoIndices = cRetIndices.FromJson(json);
                 result = true;
             }
 
@@ -654,16 +654,15 @@ namespace solveNor
             // stay as they are and base.OnKeyDown is not raised for them.
             if (!IsNumeric(n)) { e.Handled = true; return; }
             e.Handled = true;
-            // Key codes 8 (Backspace) and 46 (Delete) both drop the last digit, wherever the caret
-            // is.
-            if ((n == 8 || n == 46) && str.Length > 0) str = str.Substring(0, str.Length - 1);
-            else if (n == 8 || n == 46) ;
+            // Backspace and Delete both drop the last digit, wherever the caret is.
+            if ((n == (int)Keys.Back || n == (int)Keys.Delete) && str.Length > 0) str = str.Substring(0, str.Length - 1);
+            else if (n == (int)Keys.Back || n == (int)Keys.Delete) ;
             else
             {
-                // Numpad digit codes 96–105 are shifted down by 48 to the character codes of
-                // '0'–'9'; top-row codes 48–57 are already those characters.
-                if (n >= 96)
-                    n -= 48;
+                // Numpad digit codes are shifted down to the character codes of '0'–'9'; top-row
+                // digit codes are already those characters.
+                if (n >= (int)Keys.NumPad0)
+                    n -= Keys.NumPad0 - Keys.D0;
                 str += Convert.ToChar(n);
             }
             // "00" comes from deleting a digit of "0,0x": "0,05" strips to "005", and Backspace
@@ -705,7 +704,7 @@ namespace solveNor
 
         private bool IsNumeric(int Val)
         {
-            if (((Val < 48 || Val > 57) && Val != 8 && Val != 46 && (Val < 96 || Val > 105)))
+            if (((Val < (int)Keys.D0 || Val > (int)Keys.D9) && Val != (int)Keys.Back && Val != (int)Keys.Delete && (Val < (int)Keys.NumPad0 || Val > (int)Keys.NumPad9)))
                 return false;
             return true;
         }
