@@ -36,7 +36,7 @@ namespace _WELNOZO_Capture
 
         string gsNomeControleIndiceAtual = "";
 
-        public Font FontType { get; set; }
+        public Font FonteNegrito { get; set; }
 
         string gsNomeArquivoAtual = "";
 
@@ -274,9 +274,9 @@ namespace _WELNOZO_Capture
         {
             // One bold font is shared by all three trees and is created only by whichever loader
             // runs first.
-            if (FontType == null)
+            if (FonteNegrito == null)
             {
-                FontType = new Font(this.trvArvoreDocumental.Font, FontStyle.Bold);
+                FonteNegrito = new Font(this.trvArvoreDocumental.Font, FontStyle.Bold);
             }
 
             trvArvoreOrganizacional.Nodes.Clear();
@@ -404,9 +404,9 @@ namespace _WELNOZO_Capture
 
         private void prCarregaArvoreDocumental()
         {
-            if (FontType == null)
+            if (FonteNegrito == null)
             {
-                FontType = new Font(this.trvArvoreDocumental.Font, FontStyle.Bold);
+                FonteNegrito = new Font(this.trvArvoreDocumental.Font, FontStyle.Bold);
             }
 
             trvArvoreDocumental.Nodes.Clear();
@@ -511,9 +511,9 @@ namespace _WELNOZO_Capture
 
         private void prCarregaArvoreProcessos()
         {
-            if (FontType == null)
+            if (FonteNegrito == null)
             {
-                FontType = new Font(this.trvArvoreProcessos.Font, FontStyle.Bold);
+                FonteNegrito = new Font(this.trvArvoreProcessos.Font, FontStyle.Bold);
             }
 
             trvArvoreProcessos.Nodes.Clear();
